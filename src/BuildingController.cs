@@ -1,0 +1,6 @@
+using Magenta;
+using PathologicalGames;
+using UnityEngine;
+
+public class BuildingController : MonoBehaviour {
+}

@@ -1,0 +1,134 @@
+using UnityEngine;
+using Magenta;
+
+using Soomla.Store;
+
+namespace Magenta
+{
+    /// <summary>
+    /// Saved progress: currency and the no-ads item go through the Soomla inventory, while upgrades
+    /// and level results go to PlayerPrefs.
+    /// </summary>
+    public static class ProgressManager
+    {
+        public delegate void OnFundsChangedHandler();
+
+        public static event OnFundsChangedHandler OnFundsChange;
+
+        public static event System.Action OnAdsDisable;
+
+        public static bool IsAds
+        {
+            get
+            {
+                // Ads stay on until the "no_ads" balance is positive, including when the item was
+                // never bought.
+                return StoreInventory.GetItemBalance("no_ads") <= 0;
+            }
+        }
+
+        public static void DisableAds()
+        {
+            if (OnAdsDisable != null)
+                OnAdsDisable();
+        }
+
+        /// <summary>
+        /// Must be called once after the store is initialized; a second call would subscribe twice
+        /// and raise OnFundsChange twice.
+        /// </summary>
+        public static void Init()
+        {
+            StoreEvents.OnCurrencyBalanceChanged += UpdateFunds;
+        }
+
+        public static UpgradeStates GetUpgrade(string upgrade)
+        {
+            // Keys take the form "upgrade" + name; an unsaved upgrade reads as state 0.
+            var stateName = "upgrade" + upgrade;
+            return (UpgradeStates)PlayerPrefs.GetInt(stateName, 0);
+        }
+
+        public static void SetUpgrade(string upgrade, UpgradeStates state)
+        {
+            var stateName = "upgrade" + upgrade;
+            PlayerPrefs.SetInt(stateName, (int)state);
+            PlayerPrefs.Save();
+        }
+
+        public static void SetFunds(int value)
+        {
+            // Writes the "funds" pref, but GetFunds reads the store balance, not this key.
+            PlayerPrefs.SetInt("funds", value);
+            PlayerPrefs.Save();
+        }
+
+        public static int GetFunds()
+        {
+            return StoreInventory.GetItemBalance("dollar_currency");
+        }
+
+        public static void BuyPack(string name)
+        {
+            // The item id is passed as the payload too.
+            StoreInventory.BuyItem(name, name);
+        }
+
+        private static void UpdateFunds(VirtualCurrency arg1, int arg2, int arg3)
+        {
+            if (OnFundsChange != null)
+            {
+                OnFundsChange();
+            }
+        }
+
+        public static void AddFunds(int value)
+        {
+
+            StoreInventory.GiveItem("dollar_currency", value);
+            StoreInventory.RefreshLocalInventory();
+        }
+
+        /// <summary>
+        /// Does nothing and reports nothing when the balance is too low, so callers should check
+        /// GetFunds first.
+        /// </summary>
+        public static void SpentFunds(int value)
+        {
+            int balance = StoreInventory.GetItemBalance("dollar_currency");
+
+            if (balance >= value)
+            {
+                StoreInventory.TakeItem("dollar_currency", value);
+            }
+        }
+
+        public static LevelStates GetLevelState(string levelName)
+        {
+            // "level" + name and "level_score" + name are separate keys; both default to 0.
+            var stateName = "level" + levelName;
+            return (LevelStates)PlayerPrefs.GetInt(stateName, 0);
+        }
+
+        public static int GetLevelScore(string levelName)
+        {
+            var stateName = "level_score" + levelName;
+            return PlayerPrefs.GetInt(stateName, 0);
+        }
+
+        public static void SetLevelState(string levelName, LevelStates levelState)
+        {
+            var stateName = "level" + levelName;
+            PlayerPrefs.SetInt(stateName, (int)levelState);
+            PlayerPrefs.Save();
+        }
+
+        public static void SetLevelScore(string levelName, int stars)
+        {
+            var stateName = "level_score" + levelName;
+            PlayerPrefs.SetInt(stateName, stars);
+            PlayerPrefs.Save();
+        }
+    }
+
+}

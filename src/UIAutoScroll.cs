@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIAutoScroll : MonoBehaviour
+{
+    public ScrollRect Scroll;
+    public float Speed;
+
+    private void Awake()
+    {
+        // With the ScrollRect disabled, the user cannot drag it, but Update still moves the
+        // content.
+        Scroll.enabled = false;
+    }
+
+    void OnEnable()
+    {
+        Scroll.verticalNormalizedPosition = 1f;
+    }
+
+    private void Update()
+    {
+        var val = Scroll.verticalNormalizedPosition;
+        val -= Time.deltaTime*Speed;
+        // Jumps back to the top once the content gets near the bottom (0).
+        if (Math.Abs(val) <= 0.01f)
+        {
+            val = 1f;
+        }
+        Scroll.verticalNormalizedPosition = val;
+    }
+}
