@@ -144,6 +144,9 @@ public class AdsInitializer : MonoBehaviour
 
     public bool IsRewardAvailable()
     {
+	    foreach (AdsNetworkService network in Networks)
+		    if (network.IsInitialized && network.IsRewardAvailable)
+			    return !IsLimitExceed();
 	    return false;
     }
 }

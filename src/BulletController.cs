@@ -36,8 +36,8 @@ public class BulletController : MonoBehaviour {
 	}
 
 	void FixedUpdate() {
-		// Bullets freeze in place while the game is not in the Started state.
-		if (GameProcessManager.State != GameProcessState.Started) {
+		// Bullets freeze in place while the game is not in the PLAY state.
+		if (GameProcessManager.State != GameStates.PLAY) {
 			return;
 		}
 		if (Target != null && Target.IsAlive) {

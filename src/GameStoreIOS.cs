@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Soomla;
-using Soomla.Levelup;
 using Soomla.Store;
 
 /// <summary>

@@ -172,7 +172,7 @@ public class GunsTowerController : TowerBaseController
 
     void FixedUpdate()
     {
-        if (GameProcessManager.State != GameProcessManager.ProcessStates.Game)
+        if (GameProcessManager.State != GameStates.PLAY)
             return;
 
         // A destroyed tile drops the forced target, so the drone falls back to enemies.

@@ -28,7 +28,7 @@ public class PenetrativeBulletController : BulletController
 
     void FixedUpdate()
     {
-        if (GameProcessManager.State != GameProcessManager.ProcessStates.Game)
+        if (GameProcessManager.State != GameStates.PLAY)
             return;
         if (Target != null && Target.IsAlive && !_reachedTarget)
         {

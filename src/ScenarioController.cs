@@ -58,7 +58,7 @@ public class ScenarioController : MonoBehaviour
     private bool _isFinished = false;
     void Update()
     {
-        if (GameProcessManager.State != GameProcessManager.ProcessStates.Game)
+        if (GameProcessManager.State != GameStates.PLAY)
             return;
 
         // _index -1 means no wave has started yet. _currentWave is read only after one has.

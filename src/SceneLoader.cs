@@ -42,9 +42,7 @@ public class SceneLoader : MonoBehaviour
 
     IEnumerator FadeIn()
     {
-        // Only alpha is meant to start at zero; the RGB channels are shifted one slot here, so the
-        // image's colour changes as well.
-        _loaderSprite.color = new Color(0, _loaderSprite.color.r, _loaderSprite.color.g, _loaderSprite.color.b);
+        _loaderSprite.color = new Color(_loaderSprite.color.r, _loaderSprite.color.g, _loaderSprite.color.b, 0);
         _loaderCanvas.SetActive(true);
 
         float alpha = 0;

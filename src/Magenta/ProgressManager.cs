@@ -58,9 +58,17 @@ namespace Magenta
 
         public static void SetFunds(int value)
         {
-            // Writes the "funds" pref, but GetFunds reads the store balance, not this key.
-            PlayerPrefs.SetInt("funds", value);
-            PlayerPrefs.Save();
+            // Gives or takes the difference, so the "dollar_currency" balance that GetFunds reads
+            // becomes value.
+            int balance = StoreInventory.GetItemBalance("dollar_currency");
+            if (value > balance)
+            {
+                StoreInventory.GiveItem("dollar_currency", value - balance);
+            }
+            else if (value < balance)
+            {
+                StoreInventory.TakeItem("dollar_currency", balance - value);
+            }
         }
 
         public static int GetFunds()

@@ -66,6 +66,11 @@ public class TeleportTowerController : TowerBaseController
         get { return Levels[CurrentLevel].Damage; }
     }
 
+    public override float Range
+    {
+        get { return _collider.radius; }
+    }
+
     [HideInInspector]
     public override int? NextLevelPrice
     {

@@ -1,0 +1,6 @@
+/// <summary>
+/// Infantry enemy. Bullets that hit it emit no explosion burst.
+/// </summary>
+public class TrooperController : EnemyBaseController
+{
+}

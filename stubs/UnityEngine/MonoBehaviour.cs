@@ -1,0 +1,56 @@
+// Stand-in of the Unity engine (not the real engine): UnityEngine.MonoBehaviour.
+using System.Collections;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// The base of scripts: receives the engine's messages, runs coroutines and delayed calls.
+    /// </summary>
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool _awoken;
+        internal bool _enabledState;
+        internal bool _started;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return Coroutine.Start(this, routine);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null)
+            {
+                routine.Stop();
+            }
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            Coroutine.Stop(this, routine);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Coroutine.StopAll(this);
+        }
+
+        /// <summary>
+        /// Calls the method by name after time seconds of scaled time.
+        /// </summary>
+        public void Invoke(string methodName, float time)
+        {
+            Runtime.AddInvoke(this, methodName, time);
+        }
+
+        public void CancelInvoke()
+        {
+            Runtime.CancelInvoke(this, null);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Runtime.CancelInvoke(this, methodName);
+        }
+    }
+}

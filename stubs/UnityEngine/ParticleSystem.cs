@@ -1,0 +1,28 @@
+// Stand-in of the Unity engine (not the real engine): UnityEngine.ParticleSystem.
+namespace UnityEngine
+{
+    /// <summary>
+    /// Counts the particles it is asked to emit; draws nothing.
+    /// </summary>
+    public class ParticleSystem : Component
+    {
+        [SerializeField] private float _startLifetime = 5f;
+
+        public float startLifetime { get { return _startLifetime; } set { _startLifetime = value; } }
+
+        /// <summary>
+        /// The host's side (not engine API): how many particles were emitted so far.
+        /// </summary>
+        public int EmittedCount { get; private set; }
+
+        public void Emit(int count)
+        {
+            EmittedCount += count;
+        }
+
+        public void Emit(Vector3 position, Vector3 velocity, float size, float lifetime, Color32 color)
+        {
+            EmittedCount++;
+        }
+    }
+}
