@@ -35,7 +35,7 @@ public static class FirstScene
         AudioManager audioManager = app.AddComponent<AudioManager>();
         audioManager.globalAudioSource = source;
         audioManager.sources = new[] { source };
-        app.AddComponent<SoundsController>();
+        app.AddComponent<SoundsController>().ButtonsClickSound = new AudioClip { name = "Click" };
 
         AdsInitializer ads = SceneKit.Make("Ads").AddComponent<AdsInitializer>();
         UnityAdsService unityAds = SceneKit.Make("UnityAds", ads.transform).AddComponent<UnityAdsService>();

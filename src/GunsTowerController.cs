@@ -160,8 +160,13 @@ public class GunsTowerController : TowerBaseController
     public override void Respawn()
     {
         ActiveTowers.Add(this);
-        TryLocateCurrentTile();
+        CurrentTileToKill = null;
         CurrentLevel = 0;
+        TryLocateCurrentTile();
+        foreach (GunsTurretLevelInfo level in Levels)
+        {
+            level.Body.gameObject.SetActive(level == Levels[0]);
+        }
         _enemies.Clear();
         _isAiming = false;
         _lastShot = 0f;
