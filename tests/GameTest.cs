@@ -21,6 +21,9 @@ public abstract class GameTest : IDisposable
         GameProcessManager.Reset();
         GameProcessManager.AllowedUpgrades.Clear();
         LevelManager.LoadMap = false;
+        LevelManager.CurrentLevel = null;
+        UIRootCloudController.JustHidden = false;
+        TutorialController.IsStepShowing = false;
         Time.timeScale = 1;
         FirstScene.Register();
         LoaderScene.Register();
@@ -45,6 +48,7 @@ public abstract class GameTest : IDisposable
             ProgressManager.SetUpgrade(upgrade, UpgradeStates.Sold);
             GameProcessManager.AllowedUpgrades.Add(upgrade);
         }
+        LevelManager.CurrentLevel = LevelScene.Name;
         Host.LoadScene(LevelScene.Name);
         Host.Frames(2);
     }

@@ -48,6 +48,7 @@ public class LevelBuildTests : LevelTest
     [Fact]
     public void LockedOrUnaffordableDronesCannotBeBuilt()
     {
+        // The sniper is bought but not allowed here, the freeze drone allowed but not bought.
         ProgressManager.SetUpgrade("SniperLevel1", UpgradeStates.Sold);
         GameProcessManager.AllowedUpgrades.Add("FreezeLevel1");
         LoadLevel("MgLevel1", "CannonLevel1");
@@ -104,6 +105,8 @@ public class LevelBuildTests : LevelTest
     [Fact]
     public void HangarUpgradesCountOnlyWhereTheLevelAllowsThem()
     {
+        // Bought in the hangar: the second level, which this level does not allow, and a range upgrade
+        // of the first level (+20 %), set on the prefab as the editor would.
         ProgressManager.SetUpgrade("MgLevel2", UpgradeStates.Sold);
         ProgressManager.SetUpgrade("MgRange1", UpgradeStates.Sold);
         LoadLevel("MgLevel1");
@@ -124,6 +127,7 @@ public class LevelBuildTests : LevelTest
     {
         LoadQuietLevel("MgLevel1", "MgLevel2");
         GameProcessManager.AddMoney(500);
+        // A level 2 drone attacking a tile is sold, then the attack is called off.
         TileController target = LevelScene.DistructiveTile;
         GunsTowerController drone = Build<GunsTowerController>(LevelScene.SimpleTile, LevelScene.SimpleCloud.MachineGunButton);
         TapTile(LevelScene.SimpleTile);

@@ -28,6 +28,7 @@ public class LevelFightTests : LevelTest
         GunsTowerController drone = Build<GunsTowerController>(LevelScene.SimpleTile, LevelScene.SimpleCloud.MachineGunButton);
         Transform gun = drone.Levels[0].Body.Tower.transform;
         Host.Frames(60);
+        // The gun is loaded and points up; the enemy comes in a quarter turn to its right.
         EnemyBaseController first = Spawn(5.1f);
         Host.Frames(6);
         Assert.Null(FlyingBullet());
@@ -35,6 +36,7 @@ public class LevelFightTests : LevelTest
         float aim = Quaternion.FromToRotation(Vector2.up, first.transform.position - drone.transform.position).eulerAngles.z;
         Assert.InRange(Mathf.DeltaAngle(gun.eulerAngles.z, aim), -3f, 3f);
 
+        // Once its target is gone the drone turns to the one of the others nearer the base.
         EnemyBaseController farther = Spawn(3.5f);
         EnemyBaseController nearer = Spawn(5.6f);
         Host.Frames(1);
@@ -75,6 +77,7 @@ public class LevelFightTests : LevelTest
         EnemyBaseController second = Spawn(4f);
         EnemyBaseController third = Spawn(3.7f);
 
+        // Each of the cannon's shots kills its target and splashes the enemies behind it.
         Assert.True(Host.RunUntil(() => Health(first) == 0, 120));
         Host.Frames(5);
         Assert.Equal(0.7f, Health(second), 3);
@@ -85,9 +88,24 @@ public class LevelFightTests : LevelTest
     }
 
     [Fact]
+    public void SniperBulletPassesThroughTheEnemyBehindItsTarget()
+    {
+        LoadQuietLevel("SniperLevel1");
+        Build<GunsTowerController>(LevelScene.SimpleTile, LevelScene.SimpleCloud.SniperButton);
+        Host.Frames(120);
+        EnemyBaseController target = Spawn(5.1f);
+        EnemyBaseController behind = Spawn(5f);
+
+        Assert.True(Host.RunUntil(() => Health(target) == 0, 60));
+        Assert.Equal(0, Health(behind));
+        Assert.Equal("20", LevelScene.MoneyText.text);
+    }
+
+    [Fact]
     public void MineExplodesAfterItsTimerAndTeleportSendsEnemiesBack()
     {
         LoadQuietLevel();
+        // The enemy walks onto the road tile as the mine's two seconds run out.
         EnemyBaseController enemy = Spawn(4.2f);
         TapTile(LevelScene.RoadTile);
         Tap(LevelScene.RoadCloud.MineButton);

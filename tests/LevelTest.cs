@@ -9,13 +9,6 @@ using UnityEngine.UI;
 /// </summary>
 public abstract class LevelTest : GameTest
 {
-    protected LevelTest()
-    {
-        UIRootCloudController.JustHidden = false;
-        TutorialController.IsStepShowing = false;
-        LevelManager.CurrentLevel = LevelScene.Name;
-    }
-
     /// <summary>
     /// Level_01 with its first wave held back, so only the test's own enemies walk.
     /// </summary>
@@ -49,17 +42,30 @@ public abstract class LevelTest : GameTest
         return (T)tile.Tower;
     }
 
+    /// <summary>
+    /// One finger lands, moves and is lifted, and the view glides to its stop.
+    /// </summary>
+    protected static void Drag(Vector2 from, Vector2 to)
+    {
+        Host.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+        Host.Frames(1);
+        Host.SetTouches(new Touch { position = to, deltaPosition = to - from, phase = TouchPhase.Moved });
+        Host.Frames(1);
+        Host.SetTouches();
+        Host.Frames(60);
+    }
+
     protected static TileController Tile(int column, int row)
     {
         return GameObject.Find("Tile_" + column + "_" + row).GetComponent<TileController>();
     }
 
     /// <summary>
-    /// An enemy spawned as a wave spawns it, as far along the path as startTime seconds take it.
+    /// A trooper spawned as a wave spawns it, as far along the path as startTime seconds take it.
     /// </summary>
-    protected static EnemyBaseController Spawn(float startTime, EnemyType type = EnemyType.Trooper)
+    protected static EnemyBaseController Spawn(float startTime)
     {
-        return PrefabManager.CreateEnemy(type, LevelScene.Path, startTime);
+        return PrefabManager.CreateEnemy(EnemyType.Trooper, LevelScene.Path, startTime);
     }
 
     /// <summary>

@@ -15,6 +15,7 @@ public class LevelTutorialTests : LevelTest
         Assert.True(Host.RunUntil(() => steps[0].gameObject.activeSelf, 200));
         Assert.Equal(0f, Time.timeScale);
 
+        // The first step's action hides it; the second shows half a second later.
         Build<GunsTowerController>(LevelScene.SimpleTile, LevelScene.SimpleCloud.MachineGunButton);
         Assert.False(steps[0].gameObject.activeSelf);
         Assert.Equal(1f, Time.timeScale);
@@ -42,14 +43,10 @@ public class LevelTutorialTests : LevelTest
         LoadLevel("MgLevel1", "CannonLevel1");
         TutorialStepController[] steps = BuildTutorial();
         Assert.True(Host.RunUntil(() => steps[0].gameObject.activeSelf, 200));
-        Camera camera = Camera.main;
-        Vector3 view = camera.transform.position;
-        Host.SetTouches(new Touch { position = new Vector2(900, 500), phase = TouchPhase.Began });
-        Host.Frames(1);
-        Host.SetTouches(new Touch { position = new Vector2(300, 500), phase = TouchPhase.Moved });
-        Host.Frames(10);
-        Host.SetTouches();
-        Assert.Equal(view, camera.transform.position);
+        // With the step shown a swipe, another drone, closing the cloud and pausing do nothing.
+        Vector3 view = Camera.main.transform.position;
+        Drag(new Vector2(900, 500), new Vector2(300, 500));
+        Assert.Equal(view, Camera.main.transform.position);
 
         TapTile(LevelScene.SimpleTile);
         Tap(LevelScene.SimpleCloud.CannonButton);

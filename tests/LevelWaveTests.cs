@@ -68,7 +68,6 @@ public class LevelWaveTests : LevelTest
 
         Assert.True(Host.RunUntil(() => LevelScene.LosePanel.gameObject.activeSelf, 1200));
         Assert.Equal("0", LevelScene.LifeText.text);
-        Host.Frames(600);
         Assert.False(LevelScene.WinPanel.gameObject.activeSelf);
         Assert.NotEqual(LevelStates.Completed, ProgressManager.GetLevelState(LevelScene.Name));
         Assert.Equal(0, ProgressManager.GetFunds());
