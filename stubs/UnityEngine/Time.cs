@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float time { get { return (float)_time; } }
-        public static float unscaledTime { get { return (float)_unscaledTime; } }
         public static int frameCount { get; private set; }
 
         internal static void BeginFrame(float deltaTime)

@@ -13,19 +13,5 @@ namespace UnityEngine.UI
         public Color highlightedColor;
         public Color pressedColor;
         public Color disabledColor;
-
-        public static ColorBlock defaultColorBlock
-        {
-            get
-            {
-                return new ColorBlock
-                {
-                    normalColor = Color.white,
-                    highlightedColor = new Color(0.96f, 0.96f, 0.96f),
-                    pressedColor = new Color(0.78f, 0.78f, 0.78f),
-                    disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f)
-                };
-            }
-        }
     }
 }

@@ -8,10 +8,8 @@ namespace UnityEngine.UI
     {
         [SerializeField] private bool _interactable = true;
         [SerializeField] private Graphic _targetGraphic;
-        [SerializeField] private ColorBlock _colors = ColorBlock.defaultColorBlock;
 
         public bool interactable { get { return _interactable; } set { _interactable = value; } }
-        public ColorBlock colors { get { return _colors; } set { _colors = value; } }
 
         /// <summary>
         /// Unset, it becomes the object's own graphic, as the editor sets it when the control is made.
