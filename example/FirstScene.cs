@@ -12,6 +12,7 @@ public static class FirstScene
 
     public static SceneLoader Loader;
     public static GameObject LoaderCanvas;
+    public static AdsInitializer Ads;
 
     public static void Register()
     {
@@ -37,15 +38,15 @@ public static class FirstScene
         audioManager.sources = new[] { source };
         app.AddComponent<SoundsController>().ButtonsClickSound = new AudioClip { name = "Click" };
 
-        AdsInitializer ads = SceneKit.Make("Ads").AddComponent<AdsInitializer>();
-        UnityAdsService unityAds = SceneKit.Make("UnityAds", ads.transform).AddComponent<UnityAdsService>();
+        Ads = SceneKit.Make("Ads").AddComponent<AdsInitializer>();
+        UnityAdsService unityAds = SceneKit.Make("UnityAds", Ads.transform).AddComponent<UnityAdsService>();
         SceneKit.Set(unityAds, "_androidKey", "0000000");
         SceneKit.Set(unityAds, "_testMode", true);
-        SceneKit.Set(ads, "_networks", new List<AdsNetworkService>
+        SceneKit.Set(Ads, "_networks", new List<AdsNetworkService>
         {
             unityAds,
-            SceneKit.Make("AppLovin", ads.transform).AddComponent<ApplovinAdsService>(),
-            SceneKit.Make("Chartboost", ads.transform).AddComponent<ChartboostAdsService>()
+            SceneKit.Make("AppLovin", Ads.transform).AddComponent<ApplovinAdsService>(),
+            SceneKit.Make("Chartboost", Ads.transform).AddComponent<ChartboostAdsService>()
         });
 
         GameObject game = SceneKit.Make("Game");

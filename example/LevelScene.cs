@@ -1,15 +1,18 @@
 using Magenta;
 using PathologicalGames;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// "Level_01": a 6 by 4 tile ground with a road that turns once, the base, the pools, the enemy,
-/// bullet and drone prefabs, the build and upgrade clouds, two short waves and the game-state UI.
+/// bullet and drone prefabs, the build and upgrade clouds, two short waves, the game-state UI, the
+/// in-level tutorial and the slide tutorial. "Level_02" is the same ground with longer waves.
 /// </summary>
 public static class LevelScene
 {
     public const string Name = "Level_01";
+    public const string SecondName = "Level_02";
 
     // Tile rows from the top; S simple, R road, D destructible, L locked.
     static readonly string[] Rows = { "SSDSSL", "RRRRSS", "SSSRSS", "SSSRSS" };
@@ -27,26 +30,35 @@ public static class LevelScene
     public static UIEndGameScreenController WinPanel;
     public static UIBackMaskController LosePanel, GameMenu;
     public static Text MoneyText, LifeText, WavesText;
+    public static TutorialController Tutorial;
+    public static TutorialStepController[] TutorialSteps;
+    public static UITutorialController Slides;
+    public static Button HelpButton;
+    public static SpriteRenderer BaseSprite;
+    public static Renderer FxRenderer;
 
     public static void Register()
     {
-        Host.RegisterScene(Name, Build);
+        Host.RegisterScene(Name, () => Build(3, 2));
+        Host.RegisterScene(SecondName, () => Build(5, 3));
     }
 
-    static void Build()
+    static void Build(int troopers, int jeeps)
     {
+        // The camera pinch-zooms and pans over the whole level, the ground and the scenery around it.
         GameObject cameraObject = SceneKit.Make("Main Camera", null, new Vector3(0, 0, -10));
         Camera camera = cameraObject.AddComponent<Camera>();
         camera.orthographic = true;
-        camera.orthographicSize = 3;
+        camera.orthographicSize = 4;
+        cameraObject.AddComponent<PinchZoomController>();
         CameraController cameraController = cameraObject.AddComponent<CameraController>();
 
         GameObject level = SceneKit.Make("Level");
         LevelSettingsInitializer settings = level.AddComponent<LevelSettingsInitializer>();
-        settings.TopAnchor = new Vector2(0, 2.56f);
-        settings.BottomAnchor = new Vector2(0, -2.56f);
-        settings.LeftAnchor = new Vector2(-3.84f, 0);
-        settings.RightAnchor = new Vector2(3.84f, 0);
+        settings.TopAnchor = new Vector2(0, 6);
+        settings.BottomAnchor = new Vector2(0, -6);
+        settings.LeftAnchor = new Vector2(-10, 0);
+        settings.RightAnchor = new Vector2(10, 0);
         GroundController ground = level.AddComponent<GroundController>();
         ground.Width = 6;
         ground.Height = 4;
@@ -67,16 +79,17 @@ public static class LevelScene
         GameObject baseObject = SceneKit.Make("Base", null, new Vector3(0.64f, -3.4f, 0));
         baseObject.AddComponent<CircleCollider2D>().radius = 0.3f;
         baseObject.AddComponent<BaseController>();
+        BaseSprite = baseObject.AddComponent<SpriteRenderer>();
+        baseObject.AddComponent<LayerOrderController>();
 
         foreach (string pool in new[] { "Enemies", "Bullets", "Explosions", "Towers", "MoneyTags" })
         {
             SceneKit.Make(pool + "Pool").AddComponent<SpawnPool>().poolName = pool;
         }
-        level.AddComponent<FxInitializer>().ParticleSystems.Add(new FxContainer
-        {
-            FxName = "bullet_explosion",
-            System = SceneKit.Make("BulletExplosionFx").AddComponent<ParticleSystem>()
-        });
+        ParticleSystem explosionFx = SceneKit.Make("BulletExplosionFx").AddComponent<ParticleSystem>();
+        FxRenderer = explosionFx.gameObject.AddComponent<Renderer>();
+        explosionFx.gameObject.AddComponent<ParticleController>();
+        level.AddComponent<FxInitializer>().ParticleSystems.Add(new FxContainer { FxName = "bullet_explosion", System = explosionFx });
         PrefabInitializer prefabs = level.AddComponent<PrefabInitializer>();
         prefabs.Prefabs.Add(new EnemyPrefabContainer { Type = EnemyType.Trooper, Prefab = Enemy<TrooperController>("Trooper", 30, 1.2f, 10) });
         prefabs.Prefabs.Add(new EnemyPrefabContainer { Type = EnemyType.Jeep, Prefab = Enemy<EnemyBaseController>("Jeep", 60, 1.5f, 20) });
@@ -84,6 +97,10 @@ public static class LevelScene
         Transform canvas = SceneKit.Ui("GameCanvas", null).transform;
         canvas.gameObject.AddComponent<Canvas>();
         cameraController.Canvas = canvas.GetComponent<Canvas>();
+        // A press anywhere on the screen reaches the camera.
+        EventTrigger.Entry press = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+        press.callback.AddListener(data => cameraController.OnPressed());
+        canvas.gameObject.AddComponent<EventTrigger>().triggers.Add(press);
         MoneyText = SceneKit.Text("Money", canvas);
         LifeText = SceneKit.Text("Lives", canvas);
         WavesText = SceneKit.Text("Waves", canvas);
@@ -92,8 +109,10 @@ public static class LevelScene
         BuildDrones();
         BuildClouds(canvas);
         BuildGameUI();
-        BuildScenario(canvas);
+        BuildScenario(canvas, troopers, jeeps);
         BuildGameState(canvas);
+        BuildTutorial(canvas);
+        BuildSlides(canvas);
     }
 
     static void BuildTiles(Transform parent)
@@ -329,7 +348,7 @@ public static class LevelScene
         GameUI.moneyTag = tag.transform;
     }
 
-    static void BuildScenario(Transform canvas)
+    static void BuildScenario(Transform canvas, int troopers, int jeeps)
     {
         GameObject waveText = SceneKit.Ui("NewWaveText", canvas, false);
         NewWaveTextController newWave = waveText.AddComponent<NewWaveTextController>();
@@ -339,8 +358,8 @@ public static class LevelScene
         Scenario = SceneKit.Make("Scenario").AddComponent<ScenarioController>();
         Scenario.WaveTextController = newWave;
         Scenario.WavesInfo = WavesText;
-        Scenario.Waves.Add(Wave(1, EnemyType.Trooper, 3, 1.5f));
-        Scenario.Waves.Add(Wave(2, EnemyType.Jeep, 2, 2.5f));
+        Scenario.Waves.Add(Wave(1, EnemyType.Trooper, troopers, 1.5f));
+        Scenario.Waves.Add(Wave(2, EnemyType.Jeep, jeeps, 2.5f));
     }
 
     static EnemyWave Wave(float delay, EnemyType type, int count, float interval)
@@ -385,5 +404,65 @@ public static class LevelScene
         GameObject panel = SceneKit.Ui(name, canvas, false);
         SceneKit.Animate(panel, "Hide", "Deactivate");
         return panel.AddComponent<UIBackMaskController>();
+    }
+
+    /// <summary>
+    /// The in-level tutorial: place a machine gun, then, half a second later, sell it. Its steps are
+    /// active at load, so they read their events in Awake, and hidden on start.
+    /// </summary>
+    static void BuildTutorial(Transform canvas)
+    {
+        GameObject tutorial = SceneKit.Ui("Tutorial", canvas);
+        Tutorial = tutorial.AddComponent<TutorialController>();
+        SceneKit.Set(Tutorial, "_tutorialProgressText", SceneKit.Text("Progress", tutorial.transform, "Tutorial"));
+        SceneKit.Set(Tutorial, "_startProgressColor", Color.white);
+        SceneKit.Set(Tutorial, "_endProgressColor", new Color(1f, 0.85f, 0f));
+        TutorialSteps = new[]
+        {
+            TutorialStep(tutorial.transform, "PlaceMachineGun", "PlaceMG", "Tap a tile beside the road and build a machine gun."),
+            TutorialStep(tutorial.transform, "SellDrone", "SellTower", "Tap your drone and sell it: you get half its price back.")
+        };
+        TutorialSteps[0].IsTiggeringNextStep = true;
+        TutorialSteps[0].NextStep = TutorialSteps[1];
+        TutorialSteps[0].NextStepDelta = 0.5f;
+        TutorialSteps[0].HandPosition = SimpleTile.gameObject;
+        TutorialSteps[1].HandPosition = UpgradeCloud.SellButton.gameObject;
+        TutorialSteps[1].HandIsAnchoredToUI = true;
+    }
+
+    static TutorialStepController TutorialStep(Transform tutorial, string name, string hideEvent, string text)
+    {
+        GameObject step = SceneKit.Ui(name, tutorial);
+        step.AddComponent<UIScreenOnStartDisabler>();
+        SceneKit.Text("Text", step.transform, text);
+        TutorialStepController controller = step.AddComponent<TutorialStepController>();
+        controller.HideEventID = hideEvent;
+        controller.Hand = SceneKit.Image("Hand", step.transform).gameObject;
+        Tutorial.eventsChain.Add(controller);
+        return controller;
+    }
+
+    /// <summary>
+    /// The slide tutorial that the help button opens: three pages, each with its group animator,
+    /// paged by its buttons. It hides itself on start.
+    /// </summary>
+    static void BuildSlides(Transform canvas)
+    {
+        GameObject panel = SceneKit.Ui("SlideTutorial", canvas);
+        Slides = panel.AddComponent<UITutorialController>();
+        Slides.StateController = GameState;
+        Slides.TutorialAnimator = SceneKit.Animate(panel, "Show", "StartAnimations", "Hide", "Disable");
+        Slides.TutorialScrollRect = SceneKit.Ui("Pages", panel.transform).AddComponent<ScrollRect>();
+        Slides.PrevButton = SceneKit.Button("Prev", panel.transform, Slides.PrevStep);
+        Slides.NextButton = SceneKit.Button("Next", panel.transform, Slides.NextStep);
+        Slides.FinishButton = SceneKit.Button("Finish", panel.transform, Slides.Hide);
+        Slides.TutorialGroupControllers = new UITutorialGroupController[3];
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject page = SceneKit.Image("Page" + (i + 1), Slides.TutorialScrollRect.transform).gameObject;
+            Slides.TutorialGroupControllers[i] = page.AddComponent<UITutorialGroupController>();
+            Slides.TutorialGroupControllers[i].GroupAnimator = SceneKit.Animate(page);
+        }
+        HelpButton = SceneKit.Button("Help", canvas, Slides.Show);
     }
 }

@@ -4,8 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The start: plays the game from its first scene through the map into Level_01 until the level
-/// ends, then back to the map, printing what happens.
+/// The start: plays the game from its first scene through the map into Level_01, follows its
+/// tutorial, builds two drones and plays until the level ends, then back to the map, printing what
+/// happens.
 /// </summary>
 public static class Program
 {
@@ -39,19 +40,27 @@ public static class Program
         Wait(() => LevelScene.GameState != null && !FirstScene.LoaderCanvas.activeSelf, 600, "Level_01");
         Print("Level_01: money " + GameProcessManager.Money + ", lives " + GameProcessManager.Lifes + ", " + LevelScene.WavesText.text);
 
+        // On a first start the level's tutorial shows its steps, and lets only their actions through.
+        TutorialStepController[] steps = LevelScene.TutorialSteps;
+        Wait(() => steps[0].gameObject.activeSelf, 600, "the tutorial's first step");
+        Print("Tutorial step " + steps[0].name + " shown, time scale " + Time.timeScale);
+        BuildMachineGun(LevelScene.SimpleTile);
+        Wait(() => steps[1].gameObject.activeSelf, 600, "the tutorial's second step");
+        Print("Tutorial step " + steps[1].name + " shown, time scale " + Time.timeScale);
         Host.Tap(LevelScene.SimpleTile.gameObject);
         Host.Frames(2);
-        UISimpleTowerCloudController cloud = LevelScene.SimpleCloud;
-        Print("Build cloud shown " + cloud.gameObject.activeInHierarchy + ": MG " + Offer(cloud.MachineGunButton, cloud.MachinegunPriceText)
-            + ", Cannon " + Offer(cloud.CannonButton, cloud.CannonPriceText) + ", Sniper " + Offer(cloud.SniperButton, cloud.SniperPriceText)
-            + ", Freeze " + Offer(cloud.FreezeButton, cloud.FreezePriceText));
-        Host.Tap(cloud.MachineGunButton.gameObject);
+        UIUpgradeCloudController upgrade = LevelScene.UpgradeCloud;
+        Print("Upgrade cloud shown " + upgrade.gameObject.activeInHierarchy + ": upgrade " + upgrade.UpgradeButtonText.text
+            + (upgrade.UpgradeButton.interactable ? " (enabled)" : " (disabled)") + ", sell $" + upgrade.SellButtonText.text);
+        Host.Tap(upgrade.SellButton.gameObject);
         Host.Frames(2);
-        TowerBaseController drone = LevelScene.SimpleTile.Tower;
-        Print("Placed " + (drone != null ? drone.DronName + " (" + drone.LevelName + ")" : "nothing") + " on " + LevelScene.SimpleTile.name
-            + ", money " + GameProcessManager.Money + ", build cloud shown " + cloud.gameObject.activeInHierarchy);
+        Print("Sold: money " + GameProcessManager.Money + ", tile free " + (LevelScene.SimpleTile.Tower == null) + ", tutorial over "
+            + !TutorialController.IsActive + ", saved " + PlayerPrefs.GetInt("TutorialCompleted", 0) + ", time scale " + Time.timeScale);
+        BuildMachineGun(LevelScene.SimpleTile);
 
-        PlayLevel();
+        PlayLevel(() => GameProcessManager.Money >= 60);
+        BuildMachineGun(GameObject.Find("Tile_4_2").GetComponent<TileController>());
+        PlayLevel(() => false);
         Print("Level over: " + (LevelScene.WinPanel.gameObject.activeSelf ? "won" : "lost") + ", money " + GameProcessManager.Money
             + ", lives " + GameProcessManager.Lifes + ", waves " + ScenarioController.CurrentWave + "/" + LevelScene.Scenario.Waves.Count
             + ", stars " + ProgressManager.GetLevelScore(LevelScene.Name) + ", reward " + LevelScene.WinPanel.TotalText.text
@@ -65,9 +74,28 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs the level until it is over, printing each change of the waves, money and lives.
+    /// Taps the tile and the build cloud's machine gun, printing the cloud's offers and the drone.
     /// </summary>
-    static void PlayLevel()
+    static void BuildMachineGun(TileController tile)
+    {
+        Host.Tap(tile.gameObject);
+        Host.Frames(2);
+        UISimpleTowerCloudController cloud = LevelScene.SimpleCloud;
+        Print("Build cloud shown " + cloud.gameObject.activeInHierarchy + ": MG " + Offer(cloud.MachineGunButton, cloud.MachinegunPriceText)
+            + ", Cannon " + Offer(cloud.CannonButton, cloud.CannonPriceText) + ", Sniper " + Offer(cloud.SniperButton, cloud.SniperPriceText)
+            + ", Freeze " + Offer(cloud.FreezeButton, cloud.FreezePriceText));
+        Host.Tap(cloud.MachineGunButton.gameObject);
+        Host.Frames(2);
+        TowerBaseController drone = tile.Tower;
+        Print("Placed " + (drone != null ? drone.DronName + " (" + drone.LevelName + ")" : "nothing") + " on " + tile.name
+            + ", money " + GameProcessManager.Money + ", build cloud shown " + cloud.gameObject.activeInHierarchy);
+    }
+
+    /// <summary>
+    /// Runs the level until it is over or the condition holds, printing each change of the waves,
+    /// money and lives.
+    /// </summary>
+    static void PlayLevel(Func<bool> until)
     {
         string last = null;
         float start = Time.time;
@@ -79,7 +107,7 @@ public static class Program
                 last = now;
                 Print(string.Format("  t={0:0.0}s {1}", Time.time - start, now));
             }
-            return LevelScene.WinPanel.gameObject.activeSelf || LevelScene.LosePanel.gameObject.activeSelf;
+            return until() || LevelScene.WinPanel.gameObject.activeSelf || LevelScene.LosePanel.gameObject.activeSelf;
         }, 10000, "the end of the level");
     }
 
@@ -105,7 +133,8 @@ public static class Program
             stars += star.gameObject.activeSelf ? 1 : 0;
         }
         Print("Map shown " + MainScene.MapScreen.activeInHierarchy + ": " + level.LevelName + " " + level.State + ", stars shown "
-            + stars + "/" + level.Stars.Length + ", button enabled " + level.GetComponent<Button>().interactable + ", funds " + MainScene.Funds.text);
+            + stars + "/" + level.Stars.Length + ", button enabled " + level.GetComponent<Button>().interactable + "; "
+            + MainScene.SecondLevelButton.LevelName + " " + MainScene.SecondLevelButton.State + "; funds " + MainScene.Funds.text);
     }
 
     static string Caps(UIMapTowerLevelsController line)

@@ -38,7 +38,6 @@ public class LevelBuildTests : LevelTest
         Host.Frames(2);
         Assert.False(road.gameObject.activeSelf);
 
-        Camera.main.GetComponent<CameraController>().OnPressed();
         Host.Tap(LevelScene.LockedTile.gameObject);
         Assert.True(GameUIController.LockedTileSelector.gameObject.activeSelf);
         Assert.Equal(LevelScene.LockedTile.transform.position, GameUIController.LockedTileSelector.transform.position);

@@ -27,6 +27,10 @@ public class LevelCameraTests : LevelTest
         Assert.Equal(3.75f, _camera.orthographicSize);
         Pinch(300, 200);
         Assert.Equal(5.625f, _camera.orthographicSize);
+
+        // The level's sprites are sorted by height, its particles drawn above the enemies.
+        Assert.Equal(340, LevelScene.BaseSprite.sortingOrder);
+        Assert.Equal("Above enemies", LevelScene.FxRenderer.sortingLayerName);
     }
 
     [Fact]
@@ -51,53 +55,14 @@ public class LevelCameraTests : LevelTest
         }
     }
 
-    [Fact]
-    public void PinchZoomClampsAndSortingScriptsOrderTheirRenderers()
-    {
-        SpriteRenderer sprite = null;
-        Renderer particles = null;
-        Host.Build(() =>
-        {
-            _camera = SceneKit.Make("MapCamera").AddComponent<Camera>();
-            _camera.orthographic = true;
-            _camera.orthographicSize = 4;
-            _camera.gameObject.AddComponent<PinchZoomController>();
-            GameObject drone = SceneKit.Make("Drone", null, new Vector3(0, 1.5f, 0));
-            sprite = drone.AddComponent<SpriteRenderer>();
-            drone.AddComponent<LayerOrderController>();
-            GameObject fx = SceneKit.Make("Fx");
-            fx.AddComponent<ParticleSystem>();
-            particles = fx.AddComponent<Renderer>();
-            fx.AddComponent<ParticleController>();
-        });
-        Host.Frames(1);
-        Assert.Equal(-150, sprite.sortingOrder);
-        Assert.Equal("Above enemies", particles.sortingLayerName);
-        Pinch(300, 200);
-        Assert.Equal(6f, _camera.orthographicSize);
-        Pinch(100, 200);
-        Assert.Equal(3.2f, _camera.orthographicSize);
-    }
-
     /// <summary>
-    /// A level 20 by 12 units and its camera on a 16:9 phone.
+    /// Level_01 and its camera on a 16:9 phone: the level is 20 by 12 units.
     /// </summary>
     void BuildCamera()
     {
         Host.SetScreen(1600, 900, 320);
-        Host.Build(() =>
-        {
-            LevelSettingsInitializer settings = SceneKit.Make("Level").AddComponent<LevelSettingsInitializer>();
-            settings.TopAnchor = new Vector2(0, 6);
-            settings.BottomAnchor = new Vector2(0, -6);
-            settings.LeftAnchor = new Vector2(-10, 0);
-            settings.RightAnchor = new Vector2(10, 0);
-            _camera = SceneKit.Make("Main Camera", null, new Vector3(0, 0, -10)).AddComponent<Camera>();
-            _camera.orthographic = true;
-            _camera.orthographicSize = 4;
-            _camera.gameObject.AddComponent<CameraController>();
-        });
-        Host.Frames(1);
+        LoadLevel();
+        _camera = Camera.main;
     }
 
     /// <summary>

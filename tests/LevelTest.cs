@@ -10,6 +10,14 @@ using UnityEngine.UI;
 public abstract class LevelTest : GameTest
 {
     /// <summary>
+    /// A player who has been through the level's tutorial, as the game saves it.
+    /// </summary>
+    protected LevelTest()
+    {
+        PlayerPrefs.SetInt("TutorialCompleted", 1);
+    }
+
+    /// <summary>
     /// Level_01 with its first wave held back, so only the test's own enemies walk.
     /// </summary>
     protected static void LoadQuietLevel(params string[] allowedUpgrades)
@@ -18,13 +26,8 @@ public abstract class LevelTest : GameTest
         LevelScene.Scenario.Waves[0].DeltaTimeSinceLastWave = 1000;
     }
 
-    /// <summary>
-    /// A tap on a tile after a press on the screen, which lets tiles take taps again once a cloud
-    /// has closed.
-    /// </summary>
     protected static void TapTile(TileController tile)
     {
-        Camera.main.GetComponent<CameraController>().OnPressed();
         Host.Tap(tile.gameObject);
         Host.Frames(2);
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -7,11 +6,19 @@ using Xunit;
 /// </summary>
 public class LevelTutorialTests : LevelTest
 {
+    /// <summary>
+    /// A first start: the level's tutorial has not been through yet.
+    /// </summary>
+    public LevelTutorialTests()
+    {
+        PlayerPrefs.SetInt("TutorialCompleted", 0);
+    }
+
     [Fact]
     public void TutorialStepsRunInTurnAndAreSkippedOnceCompleted()
     {
         LoadLevel("MgLevel1");
-        TutorialStepController[] steps = BuildTutorial();
+        TutorialStepController[] steps = LevelScene.TutorialSteps;
         Assert.True(Host.RunUntil(() => steps[0].gameObject.activeSelf, 200));
         Assert.Equal(0f, Time.timeScale);
 
@@ -30,10 +37,9 @@ public class LevelTutorialTests : LevelTest
         Assert.Equal(1f, Time.timeScale);
 
         LoadLevel();
-        steps = BuildTutorial();
         Host.Frames(300);
         Assert.False(TutorialController.IsActive);
-        Assert.False(steps[0].gameObject.activeInHierarchy);
+        Assert.False(LevelScene.TutorialSteps[0].gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -41,7 +47,7 @@ public class LevelTutorialTests : LevelTest
     {
         Host.SetScreen(1024, 768, 160);
         LoadLevel("MgLevel1", "CannonLevel1");
-        TutorialStepController[] steps = BuildTutorial();
+        TutorialStepController[] steps = LevelScene.TutorialSteps;
         Assert.True(Host.RunUntil(() => steps[0].gameObject.activeSelf, 200));
         // With the step shown a swipe, another drone, closing the cloud and pausing do nothing.
         Vector3 view = Camera.main.transform.position;
@@ -66,74 +72,28 @@ public class LevelTutorialTests : LevelTest
     [Fact]
     public void SlideTutorialPagesWithItsButtons()
     {
-        UITutorialController tutorial = null;
-        Button help = null;
-        Animator[] groups = new Animator[3];
-        Host.Build(() =>
-        {
-            Transform canvas = SceneKit.Ui("Canvas", null).transform;
-            GameObject panel = SceneKit.Ui("SlideTutorial", canvas);
-            tutorial = panel.AddComponent<UITutorialController>();
-            tutorial.TutorialAnimator = SceneKit.Animate(panel, "Show", "StartAnimations", "Hide", "Disable");
-            tutorial.TutorialScrollRect = SceneKit.Ui("Pages", panel.transform).AddComponent<ScrollRect>();
-            tutorial.PrevButton = SceneKit.Button("Prev", panel.transform, tutorial.PrevStep);
-            tutorial.NextButton = SceneKit.Button("Next", panel.transform, tutorial.NextStep);
-            tutorial.FinishButton = SceneKit.Button("Finish", panel.transform, tutorial.Hide);
-            tutorial.TutorialGroupControllers = new UITutorialGroupController[groups.Length];
-            for (int i = 0; i < groups.Length; i++)
-            {
-                GameObject page = SceneKit.Ui("Page" + i, tutorial.TutorialScrollRect.transform);
-                tutorial.TutorialGroupControllers[i] = page.AddComponent<UITutorialGroupController>();
-                tutorial.TutorialGroupControllers[i].GroupAnimator = groups[i] = SceneKit.Animate(page);
-            }
-            help = SceneKit.Button("Help", canvas, tutorial.Show);
-        });
+        LoadLevel();
+        UITutorialController slides = LevelScene.Slides;
+        Animator firstPage = slides.TutorialGroupControllers[0].GroupAnimator;
+        Assert.False(slides.gameObject.activeSelf);
+
+        Host.Tap(LevelScene.HelpButton.gameObject);
+        Assert.True(slides.gameObject.activeSelf);
+        Assert.Equal(0f, firstPage.speed);
         Host.Frames(1);
-        Assert.False(tutorial.gameObject.activeSelf);
+        Assert.Equal(1f, firstPage.speed);
+        Assert.False(slides.PrevButton.gameObject.activeSelf);
 
-        Host.Tap(help.gameObject);
-        Assert.True(tutorial.gameObject.activeSelf);
-        Assert.Equal(0f, groups[0].speed);
+        Host.Tap(slides.NextButton.gameObject);
+        Host.Tap(slides.NextButton.gameObject);
+        Assert.False(slides.NextButton.gameObject.activeSelf);
+        Assert.True(Host.RunUntil(() => slides.TutorialScrollRect.horizontalNormalizedPosition == 1f, 120));
+        Host.Tap(slides.PrevButton.gameObject);
+        Assert.True(slides.NextButton.gameObject.activeSelf);
+        Assert.True(Host.RunUntil(() => slides.TutorialScrollRect.horizontalNormalizedPosition == 0.5f, 120));
+
+        Host.Tap(slides.FinishButton.gameObject);
         Host.Frames(1);
-        Assert.Equal(1f, groups[0].speed);
-        Assert.False(tutorial.PrevButton.gameObject.activeSelf);
-
-        Host.Tap(tutorial.NextButton.gameObject);
-        Host.Tap(tutorial.NextButton.gameObject);
-        Assert.False(tutorial.NextButton.gameObject.activeSelf);
-        Assert.True(Host.RunUntil(() => tutorial.TutorialScrollRect.horizontalNormalizedPosition == 1f, 120));
-        Host.Tap(tutorial.PrevButton.gameObject);
-        Assert.True(tutorial.NextButton.gameObject.activeSelf);
-        Assert.True(Host.RunUntil(() => tutorial.TutorialScrollRect.horizontalNormalizedPosition == 0.5f, 120));
-
-        Host.Tap(tutorial.FinishButton.gameObject);
-        Host.Frames(1);
-        Assert.False(tutorial.gameObject.activeSelf);
-    }
-
-    /// <summary>
-    /// A tutorial of two steps in the level's canvas: place a machine gun, then, half a second
-    /// later, sell it.
-    /// </summary>
-    static TutorialStepController[] BuildTutorial()
-    {
-        TutorialStepController[] steps = new TutorialStepController[2];
-        Host.Build(() =>
-        {
-            GameObject tutorial = SceneKit.Ui("Tutorial", LevelScene.MoneyText.transform.parent);
-            TutorialController controller = tutorial.AddComponent<TutorialController>();
-            SceneKit.Set(controller, "_tutorialProgressText", SceneKit.Text("Progress", tutorial.transform));
-            string[] hideEvents = { "PlaceMG", "SellTower" };
-            for (int i = 0; i < steps.Length; i++)
-            {
-                steps[i] = SceneKit.Ui("Step" + i, tutorial.transform, false).AddComponent<TutorialStepController>();
-                steps[i].HideEventID = hideEvents[i];
-                controller.eventsChain.Add(steps[i]);
-            }
-            steps[0].IsTiggeringNextStep = true;
-            steps[0].NextStep = steps[1];
-            steps[0].NextStepDelta = 0.5f;
-        });
-        return steps;
+        Assert.False(slides.gameObject.activeSelf);
     }
 }

@@ -18,7 +18,7 @@ public class MenuHangarTests : MenuTests
         UIUpgradeInfoController info = MainScene.UpgradeInfo;
         Assert.Equal("Sold", MainScene.FirstUpgrade.PriceLabel.text);
         Assert.Equal("$150", cannon.PriceLabel.text);
-        Assert.Equal(1, GameObject.Find("Lines").transform.childCount);
+        Assert.Equal(2, GameObject.Find("Lines").transform.childCount);
         Assert.Equal(500, ((RectTransform)GameObject.Find("Lines").transform.GetChild(0)).sizeDelta.x, 1);
 
         Host.Tap(cannon.gameObject);
@@ -41,15 +41,7 @@ public class MenuHangarTests : MenuTests
         StartToMenu();
         TapAndFade(MainScene.HangarButton);
         UIUpgradeInfoController info = MainScene.UpgradeInfo;
-        UIUpgradeButtonController third = null;
-        Host.Build(() =>
-        {
-            third = Object.Instantiate(MainScene.SecondUpgrade, MainScene.HangarScreen.transform);
-            third.UpgradeType = "CannonLevel2";
-            third.UpgradePrice = 100;
-            third.ParentController = MainScene.SecondUpgrade;
-        });
-        Host.Frames(1);
+        UIUpgradeButtonController third = MainScene.ThirdUpgrade;
         Host.Tap(third.gameObject);
         Assert.True(info.Locked.gameObject.activeSelf);
         Assert.False(info.BuyButton.gameObject.activeSelf);
@@ -76,30 +68,18 @@ public class MenuHangarTests : MenuTests
         ProgressManager.SetLevelState(LevelScene.Name, LevelStates.Completed);
         StartToMenu();
         TapAndFade(MainScene.HangarButton);
-        Button turret = null, done = null;
-        UIHangarTutorialController tutorial = null;
-        Host.Build(() =>
-        {
-            UIToggleController toggle = SceneKit.Ui("MgTurret", MainScene.HangarScreen.transform).AddComponent<UIToggleController>();
-            toggle.Name = "TIP_1";
-            toggle.Description = "TIP_2";
-            turret = toggle.gameObject.AddComponent<Button>();
-            turret.onClick.AddListener(toggle.SetSelected);
-            tutorial = SceneKit.Ui("Tutorial", MainScene.HangarScreen.transform).AddComponent<UIHangarTutorialController>();
-            done = Button(tutorial.transform, tutorial.CompleteTutorial);
-        });
-        Host.Frames(1);
+        UITurretInfoController info = MainScene.TurretInfo;
+        UIHangarTutorialController tutorial = MainScene.HangarTutorial;
         Host.Tap(MainScene.FirstUpgrade.gameObject);
-        Host.Tap(turret.gameObject);
-        UITurretInfoController info = GameObject.Find("TurretInfo").GetComponent<UITurretInfoController>();
-        Assert.Equal("Build drones next to the road to stop the enemy.", info.Title.text);
-        Assert.Equal("Tap a drone to upgrade or sell it.", info.Description.text);
+        Host.Tap(MainScene.TurretTabs[1].gameObject);
+        Assert.Equal("Cannon drones", info.Title.text);
+        Assert.Equal("Splash damage against groups of enemies.", info.Description.text);
         Assert.False(MainScene.UpgradeInfo.gameObject.activeSelf);
         Host.Tap(MainScene.FirstUpgrade.gameObject);
         Assert.False(info.gameObject.activeSelf);
 
         Assert.True(tutorial.gameObject.activeSelf);
-        Host.Tap(done.gameObject);
+        Host.Tap(GameObject.Find("Done"));
         Assert.False(tutorial.gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("MenuTutorialCompleted", 0));
         Assert.Equal(0, Host.ErrorCount);

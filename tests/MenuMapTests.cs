@@ -38,23 +38,16 @@ public class MenuMapTests : MenuTests
     }
 
     [Fact]
-    public void ClosedLevelOpensOnlyWhenItsParentIsCompletedOrOnStart()
+    public void ClosedLevelOpensOnlyWhenItsParentIsCompleted()
     {
-        Host.LoadScene(MainScene.Name);
-        UILevelButtonController second = null, third = null;
-        Host.Build(() =>
-        {
-            second = Level("Level_02", MainScene.LevelButton, false);
-            third = Level("Level_03", second, true);
-        });
-        Host.Frames(1);
-        Assert.Equal(LevelStates.Closed, ProgressManager.GetLevelState("Level_02"));
+        StartToMenu();
+        UILevelButtonController second = MainScene.SecondLevelButton;
+        Assert.Equal(LevelStates.Closed, ProgressManager.GetLevelState(LevelScene.SecondName));
         Assert.False(second.GetComponent<Button>().interactable);
-        Assert.Equal(LevelStates.Opened, ProgressManager.GetLevelState("Level_03"));
 
         ProgressManager.SetLevelState(LevelScene.Name, LevelStates.Completed);
         TapAndFade(MainScene.PlayButton);
-        Assert.Equal(LevelStates.Opened, ProgressManager.GetLevelState("Level_02"));
+        Assert.Equal(LevelStates.Opened, ProgressManager.GetLevelState(LevelScene.SecondName));
         Assert.True(second.GetComponent<Button>().interactable);
         Assert.Equal(0, Host.ErrorCount);
     }
@@ -63,50 +56,23 @@ public class MenuMapTests : MenuTests
     public void ScrollPagesTheMapAndLevelStarterLaunchesItsLevel()
     {
         StartToMenu();
-        UILevelScrollController pages = null;
-        Button launch = null;
-        Host.Build(() =>
-        {
-            pages = SceneKit.Ui("Pages", MainScene.MapScreen.transform.parent).AddComponent<UILevelScrollController>();
-            pages.gameObject.AddComponent<ScrollRect>();
-            pages.Panels = new UILevelsPanelController[3];
-            pages.Toggles = new Toggle[3];
-            for (int i = 0; i < 3; i++)
-            {
-                pages.Panels[i] = SceneKit.Ui("Panel" + i, pages.transform).AddComponent<UILevelsPanelController>();
-                pages.Panels[i].gameObject.AddComponent<LayoutElement>();
-                pages.Toggles[i] = SceneKit.Ui("Page" + i, pages.transform).AddComponent<Toggle>();
-            }
-            LevelStarterController starter = SceneKit.Make("Starter").AddComponent<LevelStarterController>();
-            starter.LevelName = LevelScene.Name;
-            launch = Button(pages.transform, starter.LaunchLevel);
-        });
-        Button right = Button(pages.transform, pages.ScrollRight);
-        Host.Tap(right.gameObject);
-        Host.Tap(right.gameObject);
-        Host.Tap(right.gameObject);
-        Host.Frames(120);
-        Assert.True(pages.Toggles[2].isOn);
-        Assert.Equal(1, pages.GetComponent<ScrollRect>().horizontalNormalizedPosition, 2);
-        pages.ScrollLeft();
+        TapAndFade(MainScene.PlayButton);
+        UILevelScrollController pages = MainScene.Pages;
+        Host.Tap(GameObject.Find("Right"));
+        Host.Tap(GameObject.Find("Right"));
         Host.Frames(120);
         Assert.True(pages.Toggles[1].isOn);
-        Assert.Equal(0.5f, pages.GetComponent<ScrollRect>().horizontalNormalizedPosition, 2);
+        Assert.False(pages.Toggles[0].isOn);
+        Assert.Equal(Color.white, pages.Toggles[1].GetComponent<UIMapToogleController>().BgImage.color);
+        Assert.Equal(1, pages.GetComponent<ScrollRect>().horizontalNormalizedPosition, 2);
+        Host.Tap(GameObject.Find("Left"));
+        Host.Frames(120);
+        Assert.True(pages.Toggles[0].isOn);
+        Assert.False(pages.Toggles[1].isOn);
+        Assert.Equal(0, pages.GetComponent<ScrollRect>().horizontalNormalizedPosition, 2);
 
-        Host.Tap(launch.gameObject);
+        Host.Tap(MainScene.StarterButton.gameObject);
         Wait(() => LevelScene.GameState != null && !FirstScene.LoaderCanvas.activeSelf, 900);
         Assert.Equal(0, Host.ErrorCount);
-    }
-
-    /// <summary>
-    /// Another map node, a copy of the example's Level_01 node as the editor duplicates it.
-    /// </summary>
-    private static UILevelButtonController Level(string name, UILevelButtonController parent, bool openedOnStart)
-    {
-        UILevelButtonController level = Object.Instantiate(MainScene.LevelButton, MainScene.MapScreen.transform);
-        level.LevelName = name;
-        level.ParentLevel = parent;
-        level.OpenedOnStart = openedOnStart;
-        return level;
     }
 }

@@ -8,20 +8,17 @@ using Xunit;
 /// </summary>
 public class MenuRewardTests : MenuTests
 {
-    private UIRewardButtonController _reward;
-    private Text _label;
-    private Image _flash;
-
     [Fact]
     public void WatchedRewardPays100AndTheButtonFlashesWhileAvailable()
     {
-        BuildReward();
-        Assert.True(_reward.GetComponent<Button>().interactable);
-        Assert.Equal("Watch a video for a reward", _label.text);
+        StartToMenu();
+        Image flash = MainScene.Reward.GetComponent<Image>();
+        Assert.True(MainScene.Reward.GetComponent<Button>().interactable);
+        Assert.Equal("Watch a video for a reward", MainScene.RewardLabel.text);
         Host.Frames(10);
-        Assert.NotEqual(Color.white, _flash.color);
+        Assert.NotEqual(Color.white, flash.color);
 
-        Host.Tap(_reward.gameObject);
+        Host.Tap(MainScene.Reward.gameObject);
         Host.Frames(2);
         Assert.Equal(100, ProgressManager.GetFunds());
         Assert.Equal("$100", MainScene.Funds.text);
@@ -32,33 +29,15 @@ public class MenuRewardTests : MenuTests
     [Fact]
     public void RewardPaysOnlyOnSuccessAndPastTheLimitShowsTheCountdown()
     {
-        BuildReward();
-        _reward.RewardComplete(false);
+        StartToMenu();
+        MainScene.Reward.RewardComplete(false);
         Assert.Equal(0, ProgressManager.GetFunds());
 
         PlayerPrefs.SetInt("rewardCounter", 10);
         Host.Frames(200);
-        Assert.False(_reward.GetComponent<Button>().interactable);
-        Assert.Matches(@"^\d\d:\d\d:\d\d$", _label.text);
-        Assert.Equal(Color.white, _flash.color);
+        Assert.False(MainScene.Reward.GetComponent<Button>().interactable);
+        Assert.Matches(@"^\d\d:\d\d:\d\d$", MainScene.RewardLabel.text);
+        Assert.Equal(Color.white, MainScene.Reward.GetComponent<Image>().color);
         Assert.Equal(0, Host.ErrorCount);
-    }
-
-    private void BuildReward()
-    {
-        StartToMenu();
-        Host.Build(() =>
-        {
-            GameObject button = SceneKit.Button("Reward", MainScene.MainScreen.transform, () => _reward.ShowReward()).gameObject;
-            _reward = button.AddComponent<UIRewardButtonController>();
-            _label = SceneKit.Text("Info", button.transform);
-            SceneKit.Set(_reward, "_infoLabel", _label);
-            _flash = button.GetComponent<Image>();
-            UIRewardFlashController flash = button.AddComponent<UIRewardFlashController>();
-            SceneKit.Set(flash, "_flashImage", _flash);
-            SceneKit.Set(flash, "_startProgressColor", Color.white);
-            SceneKit.Set(flash, "_endProgressColor", Color.red);
-        });
-        Host.Frames(1);
     }
 }

@@ -11,8 +11,7 @@ public class MenuScreenTests : MenuTests
     [Fact]
     public void SwitchToScreenFadesThroughBlackAndStartOpensTheMapWhenAsked()
     {
-        Host.LoadScene(MainScene.Name);
-        Host.Frames(1);
+        StartToMenu();
         GameObject gear = GameObject.Find("Gear");
         Assert.True(MainScene.MainScreen.activeSelf);
         Assert.False(MainScene.MapScreen.activeSelf || MainScene.HangarScreen.activeSelf || MainScene.Description.gameObject.activeSelf);
@@ -33,105 +32,44 @@ public class MenuScreenTests : MenuTests
     }
 
     [Fact]
-    public void ScreenHelpersFollowTheirControls()
+    public void MenuHelpersFollowTheirControls()
     {
-        LevelManager.LoadMap = true;
-        GameObject mapOnly = null, notOnMap = null, tree = null, tab = null, blackMask = null;
-        Toggle first = null, second = null;
-        Image toggleBg = null;
-        UIArrowController arrow = null;
-        ScrollRect resetScroll = null, autoScroll = null;
-        Slider gearSlider = null;
-        RectTransform gear = null, spinner = null;
-        LayoutElement levelsPanel = null;
-        GridLayoutGroup grid = null;
-        Host.Build(() =>
-        {
-            Transform canvas = SceneKit.Ui("Canvas", null).transform;
-            mapOnly = SceneKit.Ui("MapOnly", canvas);
-            UIScreenOnStartDisabler onMap = mapOnly.AddComponent<UIScreenOnStartDisabler>();
-            onMap.CheckMapCondition = onMap.EnableOnMapChecked = true;
-            notOnMap = SceneKit.Ui("NotOnMap", canvas);
-            notOnMap.AddComponent<UIScreenOnStartDisabler>().CheckMapCondition = true;
-            tree = SceneKit.Ui("Tree", canvas);
-            tree.AddComponent<UITreePanelOnStartDisabler>();
-            tab = SceneKit.Ui("Tab", canvas, false);
-            blackMask = SceneKit.Ui("BlackMask", canvas);
-            SceneKit.Animate(blackMask, "Hide", "Disable");
-            blackMask.AddComponent<UIBlackMaskController>();
-
-            first = SceneKit.Make("First", canvas, new Vector3(0, 100, 0)).AddComponent<Toggle>();
-            second = SceneKit.Make("Second", canvas, new Vector3(50, -100, 0)).AddComponent<Toggle>();
-            toggleBg = SceneKit.Image("Bg", second.transform);
-            UIMapToogleController colours = second.gameObject.AddComponent<UIMapToogleController>();
-            colours.BgImage = toggleBg;
-            colours.Toggle = second;
-            colours.NormalColor = Color.white;
-            colours.ActiveColor = Color.red;
-            arrow = SceneKit.Ui("Arrow", canvas).AddComponent<UIArrowController>();
-            arrow.ToggleList = new System.Collections.Generic.List<Toggle> { first, second };
-            second.onValueChanged.AddListener(tab.AddComponent<UITreeTabPanelController>().ChangeState);
-            second.onValueChanged.AddListener(colours.ChangeState);
-            second.onValueChanged.AddListener(value => arrow.UpdateToggles());
-
-            resetScroll = SceneKit.Ui("List", canvas, false).AddComponent<ScrollRect>();
-            resetScroll.gameObject.AddComponent<ScrollViewResetScript>().scrollView = resetScroll;
-            autoScroll = SceneKit.Ui("Credits", canvas).AddComponent<ScrollRect>();
-            UIAutoScroll auto = autoScroll.gameObject.AddComponent<UIAutoScroll>();
-            auto.Scroll = autoScroll;
-            auto.Speed = 0.5f;
-            gear = (RectTransform)SceneKit.Ui("Gear", canvas).transform;
-            gearSlider = SceneKit.Ui("Volume", canvas).AddComponent<Slider>();
-            gearSlider.onValueChanged.AddListener(gear.gameObject.AddComponent<UIGearController>().OnSliderChanged);
-            spinner = (RectTransform)SceneKit.Ui("Spinner", canvas).transform;
-            spinner.gameObject.AddComponent<UIRotationTween>().Speed = 90;
-            levelsPanel = SceneKit.Ui("Levels", canvas).AddComponent<LayoutElement>();
-            levelsPanel.gameObject.AddComponent<UILevelsPanelController>();
-            grid = SceneKit.Ui("Grid", canvas).AddComponent<GridLayoutGroup>();
-            ((RectTransform)grid.transform).sizeDelta = new Vector2(900, 300);
-            grid.cellSize = new Vector2(200, 200);
-            grid.gameObject.AddComponent<UIGridLayoutSpacingController>();
-        });
-        resetScroll.verticalNormalizedPosition = 0.2f;
-        Host.Frames(2);
-        Assert.True(mapOnly.activeSelf);
-        Assert.False(notOnMap.activeSelf || tree.activeSelf || blackMask.activeSelf);
-        Assert.True(first.isOn && !second.isOn && !tab.activeSelf);
-        Assert.Equal(Color.white, toggleBg.color);
-        Assert.Equal(100, arrow.transform.position.y, 2);
-        Assert.Equal(2730, levelsPanel.preferredWidth);
+        StartToMenu();
+        Transform gear = GameObject.Find("Gear").transform;
+        Image firstDot = MainScene.Pages.Toggles[0].GetComponent<UIMapToogleController>().BgImage;
+        Image secondDot = MainScene.Pages.Toggles[1].GetComponent<UIMapToogleController>().BgImage;
+        GridLayoutGroup grid = MainScene.Pages.Panels[0].GetComponent<GridLayoutGroup>();
+        Assert.Null(GameObject.Find("BlackMask"));
+        Assert.InRange(gear.eulerAngles.z, 1, 359);
+        Assert.Equal(2730, MainScene.Pages.Panels[0].GetComponent<LayoutElement>().preferredWidth);
         Assert.Equal(75, grid.spacing.x, 2);
+        Assert.Equal(Color.white, firstDot.color);
+        Assert.NotEqual(Color.white, secondDot.color);
 
-        Host.Tap(second.gameObject);
-        resetScroll.gameObject.SetActive(true);
-        gearSlider.value = 0.25f;
-        Host.Frames(59);
-        Assert.True(tab.activeSelf);
-        Assert.Equal(Color.red, toggleBg.color);
-        Assert.Equal(-100, arrow.transform.position.y, 0);
-        Assert.Equal(1, resetScroll.verticalNormalizedPosition);
-        Assert.False(autoScroll.enabled);
-        Assert.Equal(0.5f, autoScroll.verticalNormalizedPosition, 1);
-        Assert.InRange(gear.eulerAngles.z, 80, 90);
-        Assert.InRange(spinner.eulerAngles.z, 85, 95);
+        // The hangar opens on the first turret's tab, its tree scrolled to the top; the arrow
+        // follows the turret toggled on.
+        ScrollRect tree = MainScene.HangarScreen.GetComponent<ScrollRect>();
+        tree.verticalNormalizedPosition = 0.2f;
+        TapAndFade(MainScene.HangarButton);
+        Assert.Equal(1, tree.verticalNormalizedPosition);
+        Assert.True(MainScene.TreeTabs[0].activeSelf);
+        Assert.False(MainScene.TreeTabs[1].activeSelf);
+        Transform arrow = GameObject.Find("Arrow").transform;
+        Host.Tap(MainScene.TurretTabs[1].gameObject);
+        Host.Frames(60);
+        Assert.False(MainScene.TurretTabs[0].isOn || MainScene.TreeTabs[0].activeSelf);
+        Assert.True(MainScene.TreeTabs[1].activeSelf);
+        Assert.Equal(MainScene.TurretTabs[1].transform.position.x, arrow.position.x, 0);
         Assert.Equal(0, Host.ErrorCount);
     }
 
     [Fact]
     public void ExitQuitsAndUrlButtonOpensTheNewAddress()
     {
-        Button exit = null, url = null;
-        Host.Build(() =>
-        {
-            exit = Button(null, SceneKit.Make("Quit").AddComponent<UIExitButtonController>().ExitGame);
-            UrlButton link = SceneKit.Make("Link").AddComponent<UrlButton>();
-            SceneKit.Set(link, "_urlOld", "http://old.example");
-            SceneKit.Set(link, "_urlNew", "http://new.example");
-            url = Button(null, link.GotoUrl);
-        });
-        Host.Tap(url.gameObject);
-        Assert.Equal("http://new.example", Host.LastUrl);
-        Host.Tap(exit.gameObject);
+        StartToMenu();
+        Host.Tap(MainScene.UrlButton.gameObject);
+        Assert.Equal("https://example.com/new", Host.LastUrl);
+        Host.Tap(MainScene.ExitButton.gameObject);
         Assert.True(Host.QuitRequested);
     }
 }

@@ -3,7 +3,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 8: the sound sliders, the music and effects volumes, the click sound and the listener volume.
+/// Job 8: the sound sliders, the music and effects volumes, the click sound and the listener
+/// volume; the settings screen's gears and credits.
 /// </summary>
 public class MenuSoundTests : MenuTests
 {
@@ -13,43 +14,22 @@ public class MenuSoundTests : MenuTests
         PlayerPrefs.SetFloat("EffectsVolume", 0.4f);
         StartToMenu();
         Assert.Equal(0.4f, AudioManager.GlobalAudioSource.volume);
-        Slider music = null, effects = null, master = null;
-        AudioSource musicSource = null;
-        Button click = null;
-        Host.Build(() =>
-        {
-            Transform canvas = MainScene.MainScreen.transform;
-            musicSource = SceneKit.Make("Music").AddComponent<AudioSource>();
-            musicSource.gameObject.AddComponent<MusicController>();
-            music = Slider(canvas, "MusicVolume");
-            music.onValueChanged.AddListener(music.GetComponent<UISoundSlidersController>().SetMusicVolume);
-            effects = Slider(canvas, "EffectsVolume");
-            effects.onValueChanged.AddListener(effects.GetComponent<UISoundSlidersController>().SetEffectsVolume);
-            master = SceneKit.Ui("Master", canvas).AddComponent<Slider>();
-            master.onValueChanged.AddListener(master.gameObject.AddComponent<AudioSettings>().ChangeMusic);
-            click = Button(canvas, SceneKit.Make("Click").AddComponent<ButtonSoundController>().PlayEffect);
-        });
-        Host.Frames(1);
-        Assert.Equal(0.7f, music.value);
-        Assert.Equal(0.4f, effects.value);
-        Assert.Equal(0.7f, musicSource.volume);
-
-        music.value = 0.3f;
-        effects.value = 0.5f;
-        master.value = 0.6f;
-        Host.Tap(click.gameObject);
-        Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume", 0));
-        Assert.Equal(0.3f, musicSource.volume);
-        Assert.Equal(0.5f, AudioManager.GlobalAudioSource.volume);
-        Assert.Equal(0.6f, AudioListener.volume);
+        Assert.Equal(0.7f, MainScene.MusicSlider.value);
+        Assert.Equal(0.4f, MainScene.EffectsSlider.value);
+        Assert.Equal(0.7f, MainScene.Music.volume);
+        TapAndFade(MainScene.SettingsButton);
         Assert.Equal(1, AudioManager.GlobalAudioSource.OneShotCount);
-        Assert.Equal(0, Host.ErrorCount);
-    }
 
-    private static Slider Slider(Transform parent, string pref)
-    {
-        Slider slider = SceneKit.Ui(pref, parent).AddComponent<Slider>();
-        slider.gameObject.AddComponent<UISoundSlidersController>().SliderPrefName = pref;
-        return slider;
+        MainScene.MusicSlider.value = 0.3f;
+        Assert.Equal(0.3f, AudioListener.volume);
+        MainScene.EffectsSlider.value = 0.5f;
+        Host.Frames(120);
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume", 0));
+        Assert.Equal(0.3f, MainScene.Music.volume);
+        Assert.Equal(0.5f, AudioManager.GlobalAudioSource.volume);
+        Assert.Equal(0.5f, AudioListener.volume);
+        Assert.InRange(GameObject.Find("VolumeGear").transform.eulerAngles.z, 104, 109);
+        Assert.InRange(GameObject.Find("Credits").GetComponent<ScrollRect>().verticalNormalizedPosition, 0.8f, 0.95f);
+        Assert.Equal(0, Host.ErrorCount);
     }
 }

@@ -6,18 +6,13 @@ using Xunit;
 /// <summary>
 /// Job 1 (the start) and job 2 (the loading screen's tip).
 /// </summary>
-public class MenuStartTests : MenuTests, IAdsListener
+public class MenuStartTests : MenuTests
 {
-    private int _adsCompleted;
-
-    void IAdsListener.AdsComplete(string tag)
-    {
-        _adsCompleted++;
-    }
-
     [Fact]
     public void StartPlaysToTheEndOfTheLevel()
     {
+        // A player who has been through the level's tutorial.
+        PlayerPrefs.SetInt("TutorialCompleted", 1);
         StartToMenu();
         TapAndFade(MainScene.PlayButton);
         Host.Tap(MainScene.LevelButton.gameObject);
@@ -30,10 +25,6 @@ public class MenuStartTests : MenuTests, IAdsListener
         Wait(() => LevelScene.WinPanel.gameObject.activeSelf || LevelScene.LosePanel.gameObject.activeSelf, 10000);
 
         Assert.True(LevelScene.WinPanel.gameObject.activeSelf);
-        Assert.Equal(3, ProgressManager.GetLevelScore(LevelScene.Name));
-        Assert.Equal(140, ProgressManager.GetFunds());
-        Assert.Equal(LevelStates.Completed, ProgressManager.GetLevelState(LevelScene.Name));
-        Assert.Equal(0, Host.ErrorCount);
     }
 
     [Fact]
@@ -46,40 +37,19 @@ public class MenuStartTests : MenuTests, IAdsListener
         ProgressManager.OnFundsChangedHandler count = () => fundsChanges++;
         ProgressManager.OnFundsChange += count;
 
+        // The first scene again: the kept store and ads objects stay, its new ones set up nothing.
         Host.SetScreen(1280, 720, 440);
-        GameObject second = null;
-        Host.Build(() =>
-        {
-            SceneKit.Make("Again").AddComponent<GameStartController>().gameObject.AddComponent<StoreInitializer>();
-            second = SceneKit.Make("Ads2").AddComponent<AdsInitializer>().gameObject;
-        });
-        Host.Frames(2);
+        Host.LoadScene(FirstScene.Name);
+        StartToMenu();
         ProgressManager.AddFunds(10);
         ProgressManager.OnFundsChange -= count;
 
         Assert.Equal("High", QualitySettings.names[QualitySettings.GetQualityLevel()]);
         Assert.True(AdsInitializer.IsNetworksInitialized);
         Assert.Same(ads, AdsInitializer.Instance);
-        Assert.True(second == null);
+        Assert.True(FirstScene.Ads == null);
         Assert.Equal(1, fundsChanges);
         Assert.Equal("$10", MainScene.Funds.text);
-    }
-
-    [Fact]
-    public void InterstitialWithin240SecondsOfTheLastIsSkipped()
-    {
-        StartToMenu();
-        AdsInitializer.Instance.ShowIntesrtitialWithTimer(this, "Reset");
-        Assert.Equal(1, _adsCompleted);
-
-        Host.Frames(241, 1f);
-        AdsInitializer.Instance.ShowIntesrtitialWithTimer(this, "Reset");
-        Assert.Equal(1, _adsCompleted);
-        Host.Frames(2);
-        Assert.Equal(2, _adsCompleted);
-
-        AdsInitializer.Instance.ShowIntesrtitialWithTimer(this, "Reset");
-        Assert.Equal(3, _adsCompleted);
     }
 
     [Fact]

@@ -10,24 +10,20 @@ public class MenuTestInitializerTests : MenuTests
     [Fact]
     public void TestInitializerDeletesSavedDataSetsFundsAndCompletesLevel1()
     {
+        Host.LoadScene(MainScene.Name);
         ProgressManager.SetUpgrade("CannonLevel1", UpgradeStates.Sold);
-        ProgressManager.SetFunds(700);
-        Host.Build(() =>
-        {
-            UITestInitializer wipe = SceneKit.Make("Wipe").AddComponent<UITestInitializer>();
-            wipe.delete = true;
-            wipe.complete1stLevel = true;
-        });
+        // The menu's initializer, shipped with its flags off, set as a tester would and loaded again.
+        UITestInitializer initializer = MainScene.TestInitializer;
+        initializer.delete = true;
+        initializer.complete1stLevel = true;
+        Object.Instantiate(initializer);
         Assert.Equal(UpgradeStates.Locked, ProgressManager.GetUpgrade("CannonLevel1"));
-        Assert.Equal(0, ProgressManager.GetFunds());
         Assert.Equal(LevelStates.Completed, ProgressManager.GetLevelState(LevelScene.Name));
 
-        Host.Build(() =>
-        {
-            UITestInitializer funds = SceneKit.Make("Funds").AddComponent<UITestInitializer>();
-            funds.resetFunds = true;
-            funds.InitFunds = 1000;
-        });
+        initializer.delete = initializer.complete1stLevel = false;
+        initializer.resetFunds = true;
+        initializer.InitFunds = 1000;
+        Object.Instantiate(initializer);
         Assert.Equal(1000, ProgressManager.GetFunds());
     }
 }

@@ -1,10 +1,9 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Base of the menu tests: the start from the first scene and small menu parts built beside it.
+/// Base of the menu tests: the start from the first scene and the menu's taps.
 /// </summary>
 public abstract class MenuTests : GameTest
 {
@@ -36,10 +35,5 @@ public abstract class MenuTests : GameTest
         Host.Tap(button.gameObject);
         Host.Frames(1);
         Wait(MenuReady);
-    }
-
-    protected static Button Button(Transform parent, Action onClick)
-    {
-        return SceneKit.Button("Button", parent, () => onClick());
     }
 }

@@ -1,6 +1,7 @@
 // The host's side of the engine stand-in (not engine API, not the real engine): what the example
 // program and the tests use to build scenes, drive frames and touch the screen.
 using System;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -113,8 +114,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A finger on the object: an interactable Button clicks, a Toggle flips, otherwise the
-        /// object's enabled scripts get OnMouseDown, OnMouseUp and OnMouseUpAsButton.
+        /// A finger on the object: first a pointer-down for the enabled event triggers (the press on
+        /// the screen), then an interactable Button clicks, a Toggle flips, otherwise the object's
+        /// enabled scripts get OnMouseDown, OnMouseUp and OnMouseUpAsButton.
         /// </summary>
         public static void Tap(GameObject target)
         {
@@ -125,6 +127,7 @@ namespace UnityEngine
             }
             try
             {
+                EventTrigger.PointerDown();
                 Button button = target.GetComponent<Button>();
                 Toggle toggle = target.GetComponent<Toggle>();
                 if (button != null)

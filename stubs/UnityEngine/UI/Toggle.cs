@@ -5,14 +5,29 @@ using UnityEngine.Events;
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// An on/off control; a change of isOn raises onValueChanged.
+    /// An on/off control; a change of isOn raises onValueChanged, after the group's other toggles
+    /// turned off.
     /// </summary>
     public class Toggle : Selectable
     {
         [SerializeField] private bool _isOn;
         [SerializeField] private ToggleEvent _onValueChanged = new ToggleEvent();
+        [SerializeField] private ToggleGroup _group;
 
         public ToggleEvent onValueChanged { get { return _onValueChanged; } set { _onValueChanged = value; } }
+
+        /// <summary>
+        /// The group the toggle belongs to; set, the toggle joins it.
+        /// </summary>
+        public ToggleGroup group
+        {
+            get { return _group; }
+            set
+            {
+                _group = value;
+                _group.Add(this);
+            }
+        }
 
         public bool isOn
         {
@@ -24,6 +39,10 @@ namespace UnityEngine.UI
                     return;
                 }
                 _isOn = value;
+                if (value && _group != null)
+                {
+                    _group.NotifyToggleOn(this);
+                }
                 _onValueChanged.Invoke(value);
             }
         }
