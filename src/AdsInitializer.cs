@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Magenta;
 using UnityEngine;
@@ -123,10 +124,10 @@ public class AdsInitializer : MonoBehaviour
                 {
                     isok = true;
 
-                    // Counter is kept in PlayerPrefs and only ever incremented here, so it
-                    // accumulates across sessions.
-                    var currentRewardCounter = PlayerPrefs.GetInt("rewardCounter", 0);
+                    // Counter is kept in PlayerPrefs with the day it counts.
+                    var currentRewardCounter = TodayRewardCounter();
                     PlayerPrefs.SetInt("rewardCounter", currentRewardCounter+1);
+                    PlayerPrefs.SetString("rewardDay", DateTime.Today.ToString("yyyyMMdd"));
                     break;
                 }
             }
@@ -135,9 +136,21 @@ public class AdsInitializer : MonoBehaviour
             listener.RewardComplete(false);
     }
 
+    /// <summary>
+    /// The rewards watched today: a count saved on an earlier day starts again at 0.
+    /// </summary>
+    private int TodayRewardCounter()
+    {
+        if (PlayerPrefs.GetString("rewardDay") != DateTime.Today.ToString("yyyyMMdd"))
+        {
+            return 0;
+        }
+        return PlayerPrefs.GetInt("rewardCounter", 0);
+    }
+
     public bool IsLimitExceed()
     {
-        var currentReward = PlayerPrefs.GetInt("rewardCounter", 0);
+        var currentReward = TodayRewardCounter();
         // The limit is 10 rewards unless set in the inspector.
         return currentReward >= _rewardDayLimit;
     }

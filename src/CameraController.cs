@@ -247,7 +247,9 @@ public class CameraController : MonoBehaviour {
 	}
 
 	public static void StaticDisableInput() {
-		// Unlike StaticEnableInput, this dereferences StaticCamera without a null check.
+		if (StaticCamera == null) {
+			return;
+		}
 		StaticCamera.SetMenuPressedOn ();
 		StaticCamera.SetDraggableOff ();
 	}

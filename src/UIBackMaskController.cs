@@ -13,6 +13,7 @@ public class UIBackMaskController : MonoBehaviour
 	{
         gameObject.SetActive(true);
         _animator.SetTrigger("Show");
+        CameraController.StaticDisableInput();
 	}
 
 	public void Hide()

@@ -13,6 +13,7 @@ public class UIRewardButtonController : MonoBehaviour, IRewardListener, IAdsList
     private Button _button;
     [SerializeField]
     private Text _infoLabel;
+    private Coroutine _countdown;
 
     private void Awake()
     {
@@ -20,8 +21,9 @@ public class UIRewardButtonController : MonoBehaviour, IRewardListener, IAdsList
     }
     private void OnEnable()
     {
-        // Unity stops this coroutine when the object is disabled, so each OnEnable starts a fresh
-        // poll every 3 s.
+        // Unity stops this coroutine and the countdown when the object is disabled, so each
+        // OnEnable starts a fresh poll every 3 s.
+        _countdown = null;
         StartCoroutine(CheckReward());
     }
 
@@ -50,8 +52,11 @@ public class UIRewardButtonController : MonoBehaviour, IRewardListener, IAdsList
                 if (AdsInitializer.Instance.IsLimitExceed())
                 {
                     // When the ad limit has been reached, the label shows a countdown instead of a
-                    // message.
-                    StartCoroutine(UpdateTimer());
+                    // message; one countdown at a time.
+                    if (_countdown == null)
+                    {
+                        _countdown = StartCoroutine(UpdateTimer());
+                    }
                 }
                 else
                 {
@@ -67,18 +72,19 @@ public class UIRewardButtonController : MonoBehaviour, IRewardListener, IAdsList
 
     private IEnumerator UpdateTimer()
     {
-        TimeSpan daySpan = new TimeSpan(24, 0, 0);
-        var span = daySpan - DateTime.Now.TimeOfDay;
+        DateTime midnight = DateTime.Today.AddDays(1);
+        var span = midnight - DateTime.Now;
         while (span.Ticks > 0)
         {
             var now = DateTime.Now;
             // This is the time left until local midnight. For example, at 21:15:30 the label reads
             // 02:44:30.
-            span = daySpan - now.TimeOfDay;
+            span = midnight - now;
             _infoLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
             yield return new WaitForSeconds(0.5f);
         }
 
+        _countdown = null;
         UpdateButtonState();
     }
 

@@ -55,6 +55,24 @@ public class LevelCameraTests : LevelTest
         }
     }
 
+    [Fact]
+    public void GameMenuSwitchesTheCamerasInputOffUntilItIsHidden()
+    {
+        BuildCamera();
+        Host.Tap(GameObject.Find("Menu"));
+        Drag(new Vector2(840, 450), new Vector2(800, 450));
+        TapTile(LevelScene.SimpleTile);
+        Assert.Equal(0f, _camera.transform.position.x);
+        Assert.False(LevelScene.SimpleCloud.gameObject.activeSelf);
+
+        Host.Tap(GameObject.Find("Resume"));
+        Host.Frames(2);
+        Drag(new Vector2(840, 450), new Vector2(800, 450));
+        TapTile(LevelScene.SimpleTile);
+        Assert.Equal(1.78f, _camera.transform.position.x, 2);
+        Assert.True(LevelScene.SimpleCloud.gameObject.activeSelf);
+    }
+
     /// <summary>
     /// Level_01 and its camera on a 16:9 phone: the level is 20 by 12 units.
     /// </summary>

@@ -1,3 +1,4 @@
+using System;
 using Magenta;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,6 +28,20 @@ public class MenuRewardTests : MenuTests
     }
 
     [Fact]
+    public void LimitReachedYesterdayLetsARewardBeWatchedToday()
+    {
+        PlayerPrefs.SetInt("rewardCounter", 10);
+        PlayerPrefs.SetString("rewardDay", DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
+        StartToMenu();
+        Assert.True(MainScene.Reward.GetComponent<Button>().interactable);
+
+        Host.Tap(MainScene.Reward.gameObject);
+        Host.Frames(2);
+        Assert.Equal(100, ProgressManager.GetFunds());
+        Assert.Equal(1, PlayerPrefs.GetInt("rewardCounter", 0));
+    }
+
+    [Fact]
     public void RewardPaysOnlyOnSuccessAndPastTheLimitShowsTheCountdown()
     {
         StartToMenu();
@@ -34,6 +49,7 @@ public class MenuRewardTests : MenuTests
         Assert.Equal(0, ProgressManager.GetFunds());
 
         PlayerPrefs.SetInt("rewardCounter", 10);
+        PlayerPrefs.SetString("rewardDay", DateTime.Today.ToString("yyyyMMdd"));
         Host.Frames(200);
         Assert.False(MainScene.Reward.GetComponent<Button>().interactable);
         Assert.Matches(@"^\d\d:\d\d:\d\d$", MainScene.RewardLabel.text);
