@@ -1,4 +1,4 @@
-// Stand-in of the LeanTween library (not the real thing): one running tween.
+// Replacement of the LeanTween library (not the real thing): one running tween.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

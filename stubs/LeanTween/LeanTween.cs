@@ -1,4 +1,4 @@
-// Stand-in of the LeanTween library (not the real thing): the alpha tween that src uses.
+// Replacement of the LeanTween library (not the real thing): the alpha tween that src uses.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Stand-in of the LeanTween library (not the real thing): its per-frame driver.
+// Replacement of the LeanTween library (not the real thing): its per-frame driver.
 using UnityEngine;
 
 /// <summary>

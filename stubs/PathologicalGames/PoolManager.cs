@@ -1,4 +1,4 @@
-// Stand-in of the PathologicalGames PoolManager library (not the real thing): the registry of pools.
+// Replacement of the PathologicalGames PoolManager library (not the real thing): the registry of pools.
 using System.Collections.Generic;
 
 namespace PathologicalGames

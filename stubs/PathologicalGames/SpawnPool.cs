@@ -1,4 +1,4 @@
-// Stand-in of the PathologicalGames PoolManager library (not the real thing): a working pool.
+// Replacement of the PathologicalGames PoolManager library (not the real thing): a working pool.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

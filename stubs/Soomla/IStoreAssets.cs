@@ -6,14 +6,10 @@ namespace Soomla.Store
     /// </summary>
     public interface IStoreAssets
     {
-        int GetVersion();
-
         VirtualCurrency[] GetCurrencies();
 
         VirtualGood[] GetGoods();
 
         VirtualCurrencyPack[] GetCurrencyPacks();
-
-        VirtualCategory[] GetCategories();
     }
 }

@@ -8,12 +8,9 @@ namespace Soomla.Store
     {
         public readonly string ItemId;
 
-        public readonly PurchaseWithMarket PurchaseType;
-
         protected PurchasableVirtualItem(string itemId, PurchaseWithMarket purchaseType)
         {
             ItemId = itemId;
-            PurchaseType = purchaseType;
         }
     }
 }

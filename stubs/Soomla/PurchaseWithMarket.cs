@@ -6,14 +6,8 @@ namespace Soomla.Store
     /// </summary>
     public class PurchaseWithMarket
     {
-        public readonly string ProductId;
-
-        public readonly double Price;
-
         public PurchaseWithMarket(string productId, double price)
         {
-            ProductId = productId;
-            Price = price;
         }
     }
 }

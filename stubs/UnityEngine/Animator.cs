@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// Keeps parameters only; clips are content: the host declares (AddClipEvent) which method a
+    /// Keeps triggers only; clips are content: the host declares (AddClipEvent) which method a
     /// trigger's clip calls through its animation event, and it is sent a frame later.
     /// </summary>
     public class Animator : Behaviour
@@ -13,7 +13,6 @@ namespace UnityEngine
 
         [SerializeField] private List<string> _eventTriggers = new List<string>();
         [SerializeField] private List<string> _eventMethods = new List<string>();
-        private readonly Dictionary<string, int> _integers = new Dictionary<string, int>();
 
         public float speed { get; set; } = 1f;
 
@@ -42,14 +41,11 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Integer parameters steer clips, which are content: the stand-in keeps none.
+        /// </summary>
         public void SetInteger(string name, int value)
         {
-            _integers[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            return _integers.TryGetValue(name, out int value) ? value : 0;
         }
 
         /// <summary>

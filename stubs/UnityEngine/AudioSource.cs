@@ -2,26 +2,19 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// Keeps volume and clip and counts one-shot plays; plays no sound, so isPlaying stays false.
+    /// Keeps the volume and counts one-shot plays; plays no sound, so isPlaying stays false.
     /// </summary>
     public class AudioSource : Behaviour
     {
         [SerializeField] private float _volume = 1f;
-        [SerializeField] private AudioClip _clip;
 
         public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
-        public AudioClip clip { get { return _clip; } set { _clip = value; } }
         public bool isPlaying { get { return false; } }
 
         /// <summary>
         /// The host's side (not engine API): how many one-shots were played.
         /// </summary>
         public int OneShotCount { get; private set; }
-
-        /// <summary>
-        /// The host's side (not engine API): the clip of the last one-shot.
-        /// </summary>
-        public AudioClip LastOneShotClip { get; private set; }
 
         public void PlayOneShot(AudioClip clip)
         {
@@ -36,7 +29,6 @@ namespace UnityEngine
                 return;
             }
             OneShotCount++;
-            LastOneShotClip = clip;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
         [SerializeField] private float _orthographicSize = 5f;
         [SerializeField] private float _fieldOfView = 60f;
 
-        public Camera()
+        internal Camera()
         {
             _cameras.Add(this);
         }

@@ -19,7 +19,7 @@ namespace UnityEngine
         private static readonly Dictionary<Type, List<FieldInfo>> _fields = new Dictionary<Type, List<FieldInfo>>();
         private static readonly Dictionary<Type, bool> _serializable = new Dictionary<Type, bool>();
 
-        internal static T Instantiate<T>(T original, Transform parent, bool worldSpace, bool hasPose, Vector3 position, Quaternion rotation) where T : Object
+        internal static T Instantiate<T>(T original) where T : Object
         {
             if (original == null)
             {
@@ -45,15 +45,8 @@ namespace UnityEngine
                     }
                     CopyFields(component, map[component], map, 0);
                 }
-                if (parent != null)
-                {
-                    copy.transform.SetParent(parent, false);
-                }
-                if (hasPose || parent == null || worldSpace)
-                {
-                    copy.transform.position = hasPose ? position : source.transform.position;
-                    copy.transform.rotation = hasPose ? rotation : source.transform.rotation;
-                }
+                copy.transform.position = source.transform.position;
+                copy.transform.rotation = source.transform.rotation;
                 return (T)map[original];
             }
             finally

@@ -4,37 +4,10 @@ using System;
 namespace UnityEngine
 {
     /// <summary>
-    /// An RGBA colour with byte channels; converts to and from Color.
+    /// An RGBA colour with byte channels; only the type is named here.
     /// </summary>
     [Serializable]
     public struct Color32
     {
-        public byte r;
-        public byte g;
-        public byte b;
-        public byte a;
-
-        public Color32(byte r, byte g, byte b, byte a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        }
-
-        public static implicit operator Color(Color32 c)
-        {
-            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
-        private static byte ToByte(float value)
-        {
-            return (byte)Math.Round(Mathf.Clamp01(value) * 255f);
-        }
     }
 }

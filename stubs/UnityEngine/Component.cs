@@ -1,6 +1,4 @@
 // Stand-in of the Unity engine (not the real engine): UnityEngine.Component.
-using System;
-
 namespace UnityEngine
 {
     /// <summary>
@@ -18,29 +16,9 @@ namespace UnityEngine
             return _gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return _gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return _gameObject.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return _gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            _gameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            _gameObject.SendMessage(methodName, value);
         }
     }
 }

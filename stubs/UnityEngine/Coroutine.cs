@@ -47,22 +47,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        internal void Stop()
-        {
-            _done = true;
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine coroutine in _running)
-            {
-                if (coroutine._owner == owner && coroutine._routine == routine)
-                {
-                    coroutine._done = true;
-                }
-            }
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine coroutine in _running)

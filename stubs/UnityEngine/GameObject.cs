@@ -17,10 +17,6 @@ namespace UnityEngine
         internal bool _dying;
         internal long _id;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -100,18 +96,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component component in _components)
-            {
-                if (type.IsInstanceOfType(component))
-                {
-                    return component;
-                }
-            }
-            return null;
         }
 
         public T[] GetComponents<T>()

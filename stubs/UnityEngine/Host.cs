@@ -66,14 +66,6 @@ namespace UnityEngine
             SceneManager.Load(name, LoadSceneMode.Single);
         }
 
-        /// <summary>
-        /// Runs a builder beside what exists, holding Awake / OnEnable back until it returns.
-        /// </summary>
-        public static void Build(Action build)
-        {
-            Runtime.Build(build);
-        }
-
         public static void Frames(int count, float deltaTime = 1f / 60f)
         {
             for (int i = 0; i < count && !QuitRequested; i++)

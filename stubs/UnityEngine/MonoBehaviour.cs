@@ -17,40 +17,12 @@ namespace UnityEngine
             return Coroutine.Start(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.Stop();
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Coroutine.Stop(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Coroutine.StopAll(this);
-        }
-
         /// <summary>
         /// Calls the method by name after time seconds of scaled time.
         /// </summary>
         public void Invoke(string methodName, float time)
         {
             Runtime.AddInvoke(this, methodName, time);
-        }
-
-        public void CancelInvoke()
-        {
-            Runtime.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Runtime.CancelInvoke(this, methodName);
         }
     }
 }

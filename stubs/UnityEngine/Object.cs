@@ -43,34 +43,9 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object obj)
-        {
-            return obj != null;
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Cloner.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Cloner.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Cloner.Instantiate(original, null, true, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return Cloner.Instantiate(original, parent, true, true, position, rotation);
+            return Cloner.Instantiate(original);
         }
 
         /// <summary>

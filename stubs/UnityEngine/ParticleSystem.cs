@@ -2,7 +2,7 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// Counts the particles it is asked to emit; draws nothing.
+    /// Takes the particles it is asked to emit; draws nothing.
     /// </summary>
     public class ParticleSystem : Component
     {
@@ -10,19 +10,12 @@ namespace UnityEngine
 
         public float startLifetime { get { return _startLifetime; } set { _startLifetime = value; } }
 
-        /// <summary>
-        /// The host's side (not engine API): how many particles were emitted so far.
-        /// </summary>
-        public int EmittedCount { get; private set; }
-
         public void Emit(int count)
         {
-            EmittedCount += count;
         }
 
         public void Emit(Vector3 position, Vector3 velocity, float size, float lifetime, Color32 color)
         {
-            EmittedCount++;
         }
     }
 }

@@ -311,11 +311,6 @@ namespace UnityEngine
             _invokes.Add((owner, method, Time._time + delay));
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            _invokes.RemoveAll(entry => entry.owner == owner && (method == null || entry.method == method));
-        }
-
         /// <summary>
         /// One frame of dt seconds of unscaled time.
         /// </summary>

@@ -2,14 +2,9 @@
 namespace UnityEngine
 {
     /// <summary>
-    /// Keeps the sprite and tint of a 2D object.
+    /// The renderer of a 2D sprite; keeps what Renderer keeps.
     /// </summary>
     public class SpriteRenderer : Renderer
     {
-        [SerializeField] private Sprite _sprite;
-        [SerializeField] private Color _color = Color.white;
-
-        public Sprite sprite { get { return _sprite; } set { _sprite = value; } }
-        public Color color { get { return _color; } set { _color = value; } }
     }
 }

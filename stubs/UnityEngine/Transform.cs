@@ -19,7 +19,6 @@ namespace UnityEngine
         }
 
         public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
-        public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
         public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 
         public Vector3 position

@@ -14,11 +14,6 @@ namespace UnityEngine.Events
             AddDelegate(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveDelegate(call);
-        }
-
         public void Invoke()
         {
             foreach (Delegate listener in GetDelegates())

@@ -12,19 +12,9 @@ namespace UnityEngine.Events
     {
         private readonly List<Delegate> _listeners = new List<Delegate>();
 
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
-        }
-
         protected void AddDelegate(Delegate listener)
         {
             _listeners.Add(listener);
-        }
-
-        protected void RemoveDelegate(Delegate listener)
-        {
-            _listeners.Remove(listener);
         }
 
         protected Delegate[] GetDelegates()

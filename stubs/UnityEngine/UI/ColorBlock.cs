@@ -4,14 +4,10 @@ using System;
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// The tints of a selectable in its states.
+    /// The tints of a selectable in its states; only the type is named here.
     /// </summary>
     [Serializable]
     public struct ColorBlock
     {
-        public Color normalColor;
-        public Color highlightedColor;
-        public Color pressedColor;
-        public Color disabledColor;
     }
 }
