@@ -45,7 +45,8 @@ public static class LevelScene
 
     static void Build(int troopers, int jeeps)
     {
-        // The camera pinch-zooms and pans over the whole level, the ground and the scenery around it.
+        // The camera pinch-zooms and pans over the whole level, the ground and the scenery around it;
+        // its CameraController, added after PinchZoomController, keeps the view inside the anchors.
         GameObject cameraObject = SceneKit.Make("Main Camera", null, new Vector3(0, 0, -10));
         Camera camera = cameraObject.AddComponent<Camera>();
         camera.orthographic = true;

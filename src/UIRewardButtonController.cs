@@ -76,12 +76,11 @@ public class UIRewardButtonController : MonoBehaviour, IRewardListener, IAdsList
         var span = midnight - DateTime.Now;
         while (span.Ticks > 0)
         {
-            var now = DateTime.Now;
             // This is the time left until local midnight. For example, at 21:15:30 the label reads
             // 02:44:30.
-            span = midnight - now;
             _infoLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", span.Hours, span.Minutes, span.Seconds);
             yield return new WaitForSeconds(0.5f);
+            span = midnight - DateTime.Now;
         }
 
         _countdown = null;
