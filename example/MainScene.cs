@@ -29,7 +29,7 @@ public static class MainScene
     public static Text Funds, RewardLabel;
     public static UIRewardButtonController Reward;
     public static UIShopPanelController Shop;
-    public static UIFundsButtonController SmallPack, BigPack, NoAds;
+    public static UIFundsButtonController SmallPack, NoAds;
     public static Button RestoreButton;
     public static Slider MusicSlider, EffectsSlider;
     public static AudioSource Music;
@@ -340,8 +340,7 @@ public static class MainScene
     /// </summary>
     static void BuildShop(Transform canvas)
     {
-        GameObject mask = SceneKit.Ui("ShopMask", canvas, false);
-        SceneKit.Animate(mask, "Hide", "Deactivate");
+        GameObject mask = Panel("ShopMask", canvas);
         mask.AddComponent<Image>();
         Shop = Panel("Shop", canvas).AddComponent<UIShopPanelController>();
         Shop.BackMask = mask.AddComponent<UIBackMaskController>();
@@ -351,7 +350,7 @@ public static class MainScene
         Shop.SuccessPanel = Message("Success");
         Shop.FailPanel = Message("Fail");
         SmallPack = Pack("dollars_1500", 0.99f, "1500 dollars", false);
-        BigPack = Pack("dollars_3500", 1.99f, "3500 dollars", false);
+        Pack("dollars_3500", 1.99f, "3500 dollars", false);
         NoAds = Pack("no_ads", 1.99f, "No ads", true);
         RestoreButton = MenuButton("Restore", Shop.transform, Shop.gameObject.AddComponent<UIRestoreStoreController>().Restore);
         MenuButton("Close", Shop.transform, Shop.Hide);
