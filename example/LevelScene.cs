@@ -45,13 +45,12 @@ public static class LevelScene
 
     static void Build(int troopers, int jeeps)
     {
-        // The camera pinch-zooms and pans over the whole level, the ground and the scenery around it;
-        // its CameraController, added after PinchZoomController, keeps the view inside the anchors.
+        // The camera's CameraController pinch-zooms and pans over the whole level, the ground and the
+        // scenery around it, and keeps the view inside the anchors.
         GameObject cameraObject = SceneKit.Make("Main Camera", null, new Vector3(0, 0, -10));
         Camera camera = cameraObject.AddComponent<Camera>();
         camera.orthographic = true;
         camera.orthographicSize = 4;
-        cameraObject.AddComponent<PinchZoomController>();
         CameraController cameraController = cameraObject.AddComponent<CameraController>();
 
         GameObject level = SceneKit.Make("Level");
@@ -187,9 +186,10 @@ public static class LevelScene
         penetrative.Trail = sniperBullet.AddComponent<TrailRenderer>();
         penetrative.SpriteRenderer = sniperBullet.AddComponent<SpriteRenderer>();
 
-        Placing.MachineGunTower = GunDrone("MachineGun", "MgLevel", 60, 120, 10, 2.5f, 0, 1, bullet);
-        Placing.CannonTower = GunDrone("Cannon", "CannonLevel", 80, 40, 30, 2.5f, 0.3f, 1, bullet);
-        Placing.SniperTower = GunDrone("Sniper", "SniperLevel", 100, 30, 50, 4, 0, 2, sniperBullet);
+        GunsTurretUpgrade[] mgUpgrades = { new GunsTurretUpgrade { UpgradeName = "MgRange1", Range = 0.2f } };
+        Placing.MachineGunTower = GunDrone("MachineGun", "MgLevel", 60, 120, 10, 2.5f, 0, 1, bullet, mgUpgrades);
+        Placing.CannonTower = GunDrone("Cannon", "CannonLevel", 80, 40, 30, 2.5f, 0.3f, 1, bullet, new GunsTurretUpgrade[0]);
+        Placing.SniperTower = GunDrone("Sniper", "SniperLevel", 100, 30, 50, 4, 0, 2, sniperBullet, new GunsTurretUpgrade[0]);
 
         GameObject root;
         FreezeTowerController freeze = Drone<FreezeTowerController>("Freeze", out root);
@@ -199,7 +199,7 @@ public static class LevelScene
             freeze.Levels[i] = new FreezeDronLevelInfo
             {
                 UpgradeName = "FreezeLevel" + (i + 1), Name = "Freeze " + (i + 1), BuyPrice = 70 + 20 * i, SellPrice = 35 + 10 * i,
-                FrostFactor = 0.6f - 0.1f * i, Range = 2, Upgrades = new FreezeTowerUpgrade[0],
+                FrostFactor = 0.6f - 0.1f * i, Range = 2, Upgrades = new[] { new FreezeTowerUpgrade { UpgradeName = "FreezeRange1", Range = 0.2f } },
                 Body = SceneKit.Make("Level" + (i + 1), freeze.transform, i == 0).AddComponent<TowerLevelController>()
             };
         }
@@ -211,7 +211,7 @@ public static class LevelScene
         mine.damage = 60;
         mine.Timer = 2;
         mine.UpgradeName = "MineDamage1";
-        mine.Upgrades = new MineTowerUpgrade[0];
+        mine.Upgrades = new[] { new MineTowerUpgrade { UpgradeName = "MineDamage1", Damage = 0.5f } };
         Placing.MineTower = root;
 
         TeleportTowerController teleport = Drone<TeleportTowerController>("Teleport", out root);
@@ -220,7 +220,7 @@ public static class LevelScene
         {
             new TeleportDronLevelInfo
             {
-                Name = "Teleport 1", WorkTime = 3, UpgradeName = "PortalLevel1", Upgrades = new TeleportTowerUpgrade[0],
+                Name = "Teleport 1", WorkTime = 3, UpgradeName = "PortalLevel1", Upgrades = new[] { new TeleportTowerUpgrade { UpgradeName = "PortalTime1", Time = 1 } },
                 Body = SceneKit.Make("Level1", teleport.transform).AddComponent<TowerLevelController>()
             }
         };
@@ -243,7 +243,7 @@ public static class LevelScene
         return tower;
     }
 
-    static GameObject GunDrone(string name, string upgrade, int price, float firerate, float damage, float range, float splash, int penetration, GameObject bullet)
+    static GameObject GunDrone(string name, string upgrade, int price, float firerate, float damage, float range, float splash, int penetration, GameObject bullet, GunsTurretUpgrade[] upgrades)
     {
         AudioClip shot = new AudioClip();
         shot.name = name + "Shot";
@@ -266,7 +266,7 @@ public static class LevelScene
             {
                 UpgradeName = upgrade + (i + 1), Name = name + " " + (i + 1), BuyPrice = price + 20 * i, SellPrice = (price + 20 * i) / 2,
                 Firerate = firerate, Damage = damage * (1 + 0.5f * i), Range = range + 0.25f * i, SplashDamage = splash,
-                PenetrationCount = penetration, Upgrades = new GunsTurretUpgrade[0], Body = body
+                PenetrationCount = penetration, Upgrades = upgrades, Body = body
             };
         }
         return root;

@@ -254,6 +254,7 @@ public static class MainScene
         level.TitleObject = SceneKit.Text("Title", node.transform, levelName.Substring(levelName.Length - 1));
         level.LevelName = levelName;
         level.LevelTitle = title;
+        level.Description = title + "_INFO";
         level.ParentLevel = parent;
         level.OpenedOnStart = parent == null;
         level.MgLevel = 1;
@@ -282,6 +283,14 @@ public static class MainScene
         FirstUpgrade = UpgradeNode(hangar, "MgLevel1", 0, null, line, new Vector2(0, 0));
         SecondUpgrade = UpgradeNode(hangar, "CannonLevel1", 150, FirstUpgrade, line, new Vector2(300, 400));
         ThirdUpgrade = UpgradeNode(hangar, "CannonLevel2", 100, SecondUpgrade, line, new Vector2(600, 400));
+        UIUpgradeButtonController mgLevel2 = UpgradeNode(hangar, "MgLevel2", 100, FirstUpgrade, line, new Vector2(300, 0));
+        UpgradeNode(hangar, "MgLevel3", 200, mgLevel2, line, new Vector2(600, 0));
+        UpgradeNode(hangar, "MgRange1", 80, FirstUpgrade, line, new Vector2(300, -200));
+        UpgradeNode(hangar, "SniperLevel1", 200, FirstUpgrade, line, new Vector2(300, 200));
+        UIUpgradeButtonController freeze = UpgradeNode(hangar, "FreezeLevel1", 150, FirstUpgrade, line, new Vector2(300, -400));
+        UpgradeNode(hangar, "FreezeRange1", 100, freeze, line, new Vector2(600, -400));
+        UpgradeNode(hangar, "MineDamage1", 100, FirstUpgrade, line, new Vector2(300, -600));
+        UpgradeNode(hangar, "PortalTime1", 100, FirstUpgrade, line, new Vector2(300, -800));
 
         GameObject turretInfo = SceneKit.Ui("TurretInfo", hangar);
         TurretInfo = turretInfo.AddComponent<UITurretInfoController>();

@@ -30,7 +30,7 @@ public static class Program
         Host.Tap(MainScene.LevelButton.gameObject);
         Host.Frames(10);
         UILevelDescriptionController briefing = MainScene.Description;
-        Print("Briefing shown " + briefing.gameObject.activeInHierarchy + ", caps MG " + Caps(briefing.MgLevelsLine)
+        Print("Briefing shown " + briefing.gameObject.activeInHierarchy + ": " + briefing.LevelTitle.text + " - " + briefing.Description.text + "; caps MG " + Caps(briefing.MgLevelsLine)
             + " Cannon " + Caps(briefing.CannonLevelsLine) + " Sniper " + Caps(briefing.SniperLevelsLine) + " Freeze " + Caps(briefing.FreezeLevelsLine));
 
         Host.Tap(MainScene.LaunchButton.gameObject);

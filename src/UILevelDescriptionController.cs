@@ -50,6 +50,7 @@ public class UILevelDescriptionController : MonoBehaviour {
 
         _levelName = levelButton.LevelName;
 		LevelTitle.text = LanguageManager.Instance.GetTextValue (levelButton.LevelTitle);
+		Description.text = LanguageManager.Instance.GetTextValue (levelButton.Description);
         LevelImage.sprite = levelButton.LevelImage;
         this.gameObject.SetActive(true);
         _animator.SetTrigger("Show");

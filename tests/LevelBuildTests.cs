@@ -104,13 +104,11 @@ public class LevelBuildTests : LevelTest
     [Fact]
     public void HangarUpgradesCountOnlyWhereTheLevelAllowsThem()
     {
-        // Bought in the hangar: the second level, which this level does not allow, and a range upgrade
-        // of the first level (+20 %), set on the prefab as the editor would.
+        // Bought in the hangar: the second level, which this level does not allow, and the machine
+        // gun's range upgrade (+20 %).
         ProgressManager.SetUpgrade("MgLevel2", UpgradeStates.Sold);
         ProgressManager.SetUpgrade("MgRange1", UpgradeStates.Sold);
         LoadLevel("MgLevel1");
-        GameObject prefab = LevelScene.Placing.MachineGunTower.GetComponent<ObjectContainer>().ChildController;
-        prefab.GetComponent<GunsTowerController>().Levels[0].Upgrades = new[] { new GunsTurretUpgrade { UpgradeName = "MgRange1", Range = 0.2f } };
         GameProcessManager.AddMoney(500);
         Build<GunsTowerController>(LevelScene.SimpleTile, LevelScene.SimpleCloud.MachineGunButton);
 

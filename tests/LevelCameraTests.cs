@@ -23,6 +23,9 @@ public class LevelCameraTests : LevelTest
         Drag(new Vector2(800, 450), new Vector2(840, 450));
         Assert.Equal(0f, _camera.transform.position.x, 2);
 
+        // Half a pixel closer zooms out a quarter unit, once; the zoom stops at the limits.
+        Pinch(200, 199.5f);
+        Assert.Equal(4.25f, _camera.orthographicSize);
         Pinch(100, 200);
         Assert.Equal(3.75f, _camera.orthographicSize);
         Pinch(300, 200);
@@ -61,8 +64,10 @@ public class LevelCameraTests : LevelTest
         BuildCamera();
         Host.Tap(GameObject.Find("Menu"));
         Drag(new Vector2(840, 450), new Vector2(800, 450));
+        Pinch(300, 200);
         TapTile(LevelScene.SimpleTile);
         Assert.Equal(0f, _camera.transform.position.x);
+        Assert.Equal(4f, _camera.orthographicSize);
         Assert.False(LevelScene.SimpleCloud.gameObject.activeSelf);
 
         Host.Tap(GameObject.Find("Resume"));

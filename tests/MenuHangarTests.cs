@@ -18,7 +18,7 @@ public class MenuHangarTests : MenuTests
         UIUpgradeInfoController info = MainScene.UpgradeInfo;
         Assert.Equal("Sold", MainScene.FirstUpgrade.PriceLabel.text);
         Assert.Equal("$150", cannon.PriceLabel.text);
-        Assert.Equal(2, GameObject.Find("Lines").transform.childCount);
+        Assert.Equal(10, GameObject.Find("Lines").transform.childCount);
         Assert.Equal(500, ((RectTransform)GameObject.Find("Lines").transform.GetChild(0)).sizeDelta.x, 1);
 
         Host.Tap(cannon.gameObject);

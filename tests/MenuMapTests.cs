@@ -25,6 +25,8 @@ public class MenuMapTests : MenuTests
         Host.Tap(level.gameObject);
         Host.Frames(2);
         Assert.True(MainScene.Description.gameObject.activeSelf);
+        Assert.Equal("Level 1: First contact", MainScene.Description.LevelTitle.text);
+        Assert.StartsWith("Troopers and jeeps", MainScene.Description.Description.text);
         Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(MainScene.Description.MgLevelsLine.Toggles, t => t.isOn));
         Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(MainScene.Description.FreezeLevelsLine.Toggles, t => t.isOn));
 

@@ -10,23 +10,23 @@ namespace UnityEngine.EventSystems
     /// </summary>
     public class EventTrigger : MonoBehaviour
     {
-        private static readonly List<EventTrigger> _enabled = new List<EventTrigger>();
+        private static readonly List<EventTrigger> _enabledTriggers = new List<EventTrigger>();
 
         public List<Entry> triggers = new List<Entry>();
 
         private void OnEnable()
         {
-            _enabled.Add(this);
+            _enabledTriggers.Add(this);
         }
 
         private void OnDisable()
         {
-            _enabled.Remove(this);
+            _enabledTriggers.Remove(this);
         }
 
         internal static void PointerDown()
         {
-            foreach (EventTrigger trigger in _enabled.ToArray())
+            foreach (EventTrigger trigger in _enabledTriggers.ToArray())
             {
                 foreach (Entry entry in trigger.triggers)
                 {
