@@ -79,9 +79,14 @@ public class ApplovinAdsService : AdsNetworkService
         {
             if (rewardListener != null) 
                 rewardListener.RewardComplete(true);
+            rewardListener = null;
         }
         else if (!ev.Contains("LOADEDREWARDED") && !ev.Contains("LOADREWARDEDFAILED") && ev.Contains("HIDDENREWARDED"))
         {
+            // Hidden before its reward was approved: the reward failed.
+            if (rewardListener != null)
+                rewardListener.RewardComplete(false);
+            rewardListener = null;
             // Reload the rewarded ad after it is hidden; load and failure events are excluded
             // because their text is matched separately.
             AppLovin.LoadRewardedInterstitial();

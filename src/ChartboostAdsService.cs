@@ -81,6 +81,8 @@ public class ChartboostAdsService : AdsNetworkService
             // Cache the next rewarded video only when a listener was registered; with none, no
             // recache happens here.
             Chartboost.cacheRewardedVideo(CBLocation.Default);
+            // The dismiss that follows a completed video then reports nothing more.
+            rewardListener = null;
         }
     }
 
@@ -89,7 +91,7 @@ public class ChartboostAdsService : AdsNetworkService
         Debug.Log("Reward Failed Chartboost");
         if (rewardListener != null)
         {
-            // A dismissed rewarded video counts as a failed reward.
+            // A video dismissed before it completed counts as a failed reward.
             rewardListener.RewardComplete(false);
             Chartboost.cacheRewardedVideo(CBLocation.Default);
         }

@@ -166,8 +166,8 @@ public class GameStateController : MonoBehaviour, IAdsListener
 
     public void ShowGameMenu()
     {
-        // Does not save lastTimeScale, so hiding the menu restores the speed saved before the last
-        // pause or speed change.
+        // Does not save lastTimeScale, so hiding the menu while playing restores the speed saved
+        // before the last pause or speed change.
         Time.timeScale = 0;
 
         GameMenuPanel.GetComponent<UIBackMaskController>().Show();
@@ -178,7 +178,11 @@ public class GameStateController : MonoBehaviour, IAdsListener
 
         GameMenuPanel.GetComponent<UIBackMaskController>().Hide();
 
-        Time.timeScale = lastTimeScale;
+        // A paused game stays paused; its speed comes back on resume.
+        if (GameProcessManager.State == GameStates.PLAY)
+        {
+            Time.timeScale = lastTimeScale;
+        }
     }
 
     /// <summary>

@@ -201,7 +201,7 @@ public class GunsTowerController : TowerBaseController
             // Turns at most 360 degrees per second. A 0.02 s step allows 7.2 degrees.
             float newAngle = Mathf.MoveTowardsAngle(_towerBody.transform.rotation.eulerAngles.z, rotateOnTile.eulerAngles.z, Time.deltaTime * 360.0f);
             Quaternion newQuaternion = Quaternion.Euler(0, 0, newAngle);
-            _isAiming = Math.Abs(newQuaternion.eulerAngles.z - rotateOnTile.eulerAngles.z) > 2f;
+            _isAiming = Math.Abs(Mathf.DeltaAngle(newQuaternion.eulerAngles.z, rotateOnTile.eulerAngles.z)) > 2f;
             // Caps the stored time at one period, so idle or turning time never releases a burst
             // of shots.
             if (_lastShot >= _shotPeriod)

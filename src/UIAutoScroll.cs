@@ -23,8 +23,8 @@ public class UIAutoScroll : MonoBehaviour
     {
         var val = Scroll.verticalNormalizedPosition;
         val -= Time.deltaTime*Speed;
-        // Jumps back to the top once the content gets near the bottom (0).
-        if (Math.Abs(val) <= 0.01f)
+        // Jumps back to the top once the content gets near or past the bottom (0).
+        if (val <= 0.01f)
         {
             val = 1f;
         }

@@ -82,12 +82,13 @@ public class UIMenuController : MonoBehaviour
 
     public void PlayAnimation(string name)
     {
-        // _animator is never assigned in the code here, so this call needs it set some other way.
         _animator.SetTrigger(name);
     }
 
     void Start()
     {
+        _animator = GetComponent<Animator>();
+
         // LoadMap is a one-shot flag that returns the player to the map. It is cleared here so the
         // next scene load opens the main screen.
         if (LevelManager.LoadMap)

@@ -45,7 +45,7 @@ public class UIUpgradeInfoController : MonoBehaviour
         {
             _turretInfo.Release();
         }
-        if (_currentUpgradeController != null)
+        if (_currentUpgradeController != null && _currentUpgradeController != uiUpgradeButtonController)
         {
             _currentUpgradeController.SetReleased();
         }

@@ -32,6 +32,15 @@ public class LevelStateTests : LevelTest
         Assert.False(LevelScene.GameMenu.gameObject.activeSelf);
         Assert.Equal(2f, Time.timeScale);
         Assert.True(Host.RunUntil(() => PoolManager.Pools["Enemies"].GetComponentInChildren<EnemyBaseController>() != null, 60));
+
+        // Paused behind the menu, the game stays paused once the menu hides.
+        Host.Tap(state.PauseButton.gameObject);
+        Host.Tap(GameObject.Find("Menu"));
+        Host.Tap(GameObject.Find("Resume"));
+        Host.Frames(2);
+        Assert.Equal(0f, Time.timeScale);
+        Host.Tap(state.PauseButton.gameObject);
+        Assert.Equal(2f, Time.timeScale);
     }
 
     [Fact]

@@ -29,7 +29,12 @@ public class MenuSoundTests : MenuTests
         Assert.Equal(0.5f, AudioManager.GlobalAudioSource.volume);
         Assert.Equal(0.5f, AudioListener.volume);
         Assert.InRange(GameObject.Find("VolumeGear").transform.eulerAngles.z, 104, 109);
-        Assert.InRange(GameObject.Find("Credits").GetComponent<ScrollRect>().verticalNormalizedPosition, 0.8f, 0.95f);
+        ScrollRect credits = GameObject.Find("Credits").GetComponent<ScrollRect>();
+        Assert.InRange(credits.verticalNormalizedPosition, 0.8f, 0.95f);
+
+        // Long frames step past the bottom; the credits start again from the top.
+        Host.Frames(30, 0.7f);
+        Assert.InRange(credits.verticalNormalizedPosition, 0f, 1f);
         Assert.Equal(0, Host.ErrorCount);
     }
 }

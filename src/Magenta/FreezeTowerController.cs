@@ -165,7 +165,9 @@ public class FreezeTowerController : TowerBaseController {
             // Slowed enemies are restored before despawn, since no exit trigger will fire for
             // them.
             enemy.SpeedUp(CurrentFrostFactor);
+            enemy.OnDie -= OnEnemyDie;
         }
+        enemies.Clear();
 	    DespawmTower();
     }
 

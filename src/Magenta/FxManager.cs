@@ -15,9 +15,9 @@ namespace Magenta
         public static Dictionary<string, ParticleSystem> Particles = new Dictionary<string, ParticleSystem>();
 
         /// <summary>
-        /// Never assigned, so the third overload emits with the default Color32, all channels zero.
+        /// Opaque white, the colour the third overload emits with.
         /// </summary>
-        private static Color32 defaultColor;
+        private static Color32 defaultColor = new Color32(255, 255, 255, 255);
 
         public static void Reset()
         {

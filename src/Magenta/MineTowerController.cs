@@ -37,7 +37,6 @@ public class MineTowerController : TowerBaseController
     void Awake()
     {
         _collider = GetComponent<CircleCollider2D>();
-        _collider.radius = Range;
 
         // Each sold upgrade compounds on values already raised: two +50% range upgrades turn 2
         // into 4.5.
@@ -49,6 +48,7 @@ public class MineTowerController : TowerBaseController
                 damage += (damage * upgrade.Damage);
             }
         }
+        _collider.radius = Range;
     }
 
     void Update()
