@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 and 13: building drones from the tiles' clouds, upgrading and selling them.
+/// Building drones from the tiles' clouds, upgrading and selling them.
 /// </summary>
 public class LevelBuildTests : LevelTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 20: the level's camera under the player's fingers, pinch zoom and the sorting scripts.
+/// The level's camera under the player's fingers, pinch zoom and the sorting scripts.
 /// </summary>
 public class LevelCameraTests : LevelTest
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 and 14: drones fighting enemies and marked tiles.
+/// Drones fighting enemies and marked tiles.
 /// </summary>
 public class LevelFightTests : LevelTest
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 and 17: pause, speed and the game menu; resetting and leaving the level.
+/// Pause, speed and the game menu; resetting and leaving the level.
 /// </summary>
 public class LevelStateTests : LevelTest
 {

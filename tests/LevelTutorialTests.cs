@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18 and 19: the in-level tutorial's chain of steps and the slide tutorial.
+/// The in-level tutorial's chain of steps and the slide tutorial.
 /// </summary>
 public class LevelTutorialTests : LevelTest
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 and 16: the level's waves, enemies walking to the base, and the level's end.
+/// The level's waves, enemies walking to the base, and the level's end.
 /// </summary>
 public class LevelWaveTests : LevelTest
 {

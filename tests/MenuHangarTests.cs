@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 5: the hangar's upgrade tree, the upgrade and turret info panels and the hangar tutorial.
+/// The hangar's upgrade tree, the upgrade and turret info panels and the hangar tutorial.
 /// </summary>
 public class MenuHangarTests : MenuTests
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 4: the level map, its briefing panel and the launch of a level.
+/// The level map, its briefing panel and the launch of a level.
 /// </summary>
 public class MenuMapTests : MenuTests
 {

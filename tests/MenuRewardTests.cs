@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 7: the rewarded-ad button and its flash.
+/// The rewarded-ad button and its flash.
 /// </summary>
 public class MenuRewardTests : MenuTests
 {

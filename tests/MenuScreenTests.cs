@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 3: the menu screens and their small helpers.
+/// The menu screens and their small helpers.
 /// </summary>
 public class MenuScreenTests : MenuTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 6: the shop panel, its messages, the pack and no-ads buttons and the restore button.
+/// The shop panel, its messages, the pack and no-ads buttons and the restore button.
 /// </summary>
 public class MenuShopTests : MenuTests
 {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 8: the sound sliders, the music and effects volumes, the click sound and the listener
+/// The sound sliders, the music and effects volumes, the click sound and the listener
 /// volume; the settings screen's gears and credits.
 /// </summary>
 public class MenuSoundTests : MenuTests

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 1 (the start) and job 2 (the loading screen's tip).
+/// The start and the loading screen's tip.
 /// </summary>
 public class MenuStartTests : MenuTests
 {

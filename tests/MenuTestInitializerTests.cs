@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 9: the test initializer's reset of saved data, funds and level 1.
+/// The test initializer's reset of saved data, funds and level 1.
 /// </summary>
 public class MenuTestInitializerTests : MenuTests
 {
