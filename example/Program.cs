@@ -62,7 +62,7 @@ public static class Program
         BuildMachineGun(GameObject.Find("Tile_4_2").GetComponent<TileController>());
         PlayLevel(() => false);
         Print("Level over: " + (LevelScene.WinPanel.gameObject.activeSelf ? "won" : "lost") + ", money " + GameProcessManager.Money
-            + ", lives " + GameProcessManager.Lifes + ", waves " + ScenarioController.CurrentWave + "/" + LevelScene.Scenario.Waves.Count
+            + ", lives " + GameProcessManager.Lifes + ", waves " + ScenarioController.FinishedWaves + "/" + LevelScene.Scenario.Waves.Count
             + ", stars " + ProgressManager.GetLevelScore(LevelScene.Name) + ", reward " + LevelScene.WinPanel.TotalText.text
             + ", funds " + ProgressManager.GetFunds() + ", saved state " + ProgressManager.GetLevelState(LevelScene.Name));
 

@@ -66,7 +66,7 @@ public class AdsInitializer : MonoBehaviour
 
     public void ShowIntesrtitial(IAdsListener listener, string tag)
     {
-        bool isok = false;
+        bool isShown = false;
         foreach (AdsNetworkService network in Networks)
             if (network.IsInitialized)
                 if (network.ShowInterstitial(listener, tag))
@@ -74,12 +74,12 @@ public class AdsInitializer : MonoBehaviour
                     // Reset only on a shown ad, so the cooldown in ShowIntesrtitialWithTimer
                     // counts from the last real display.
                     _timer = 0;
-                    isok = true;
+                    isShown = true;
                     break;
                 }
         // When no network can show, the listener is still told the ad finished so the caller's
         // flow continues.
-        if (!isok) 
+        if (!isShown) 
             listener.AdsComplete(tag);
     }
 
@@ -91,7 +91,7 @@ public class AdsInitializer : MonoBehaviour
     /// <param name="tag"></param>
     public void ShowIntesrtitialWithTimer(IAdsListener listener, string tag)
     {
-	    bool isok = false;
+	    bool isShown = false;
 
 	    // Within 240 seconds of the last shown interstitial the ad is skipped and the listener
 	    // completes at once.
@@ -106,23 +106,23 @@ public class AdsInitializer : MonoBehaviour
 				if (network.ShowInterstitial(listener, tag))
 				{
 					_timer = 0;
-					isok = true;
+					isShown = true;
 					break;
 				}
-	    if (!isok) 
+	    if (!isShown) 
 		    listener.AdsComplete(tag);
 	}
 
     public void ShowReward(IRewardListener listener)
     {
-        bool isok = false;
+        bool isShown = false;
         foreach (AdsNetworkService network in Networks)
         {
             if (network.IsInitialized && network.IsRewardAvailable)
             {
                 if (network.ShowReward(listener))
                 {
-                    isok = true;
+                    isShown = true;
 
                     // Counter is kept in PlayerPrefs with the day it counts.
                     var currentRewardCounter = TodayRewardCounter();
@@ -132,7 +132,7 @@ public class AdsInitializer : MonoBehaviour
                 }
             }
         }
-        if (!isok) 
+        if (!isShown) 
             listener.RewardComplete(false);
     }
 

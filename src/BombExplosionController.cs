@@ -11,11 +11,11 @@ public class BombExplosionController : MonoBehaviour {
 	public float Range;
 	public float Lifetime;
 	private CircleCollider2D _collider;
-	private int _period = 0;
+	private int _fixedSteps = 0;
 	/// <summary>
 	/// Holds objects already hit so a target staying in the trigger is damaged only once.
 	/// </summary>
-	private HashSet<DistructableObject> enemies = new HashSet<DistructableObject> ();
+	private HashSet<DistructableObject> _hitObjects = new HashSet<DistructableObject> ();
 
 	// Use this for initialization
 	void Awake () {
@@ -23,7 +23,7 @@ public class BombExplosionController : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		_period++;
+		_fixedSteps++;
 	}
 
 	/// <summary>
@@ -34,8 +34,8 @@ public class BombExplosionController : MonoBehaviour {
 		Damage = damage;
 		Range = range;
 		_collider.radius = range;
-		_period = 0;
-		enemies.Clear ();
+		_fixedSteps = 0;
+		_hitObjects.Clear ();
 		PoolManager.Pools["Explosions"].Despawn(gameObject.transform, Lifetime);
 	}
 
@@ -55,12 +55,12 @@ public class BombExplosionController : MonoBehaviour {
 	void Boom(Collider2D other) {
 		// Damage is dealt only during the first physics steps after SetSettings; later contacts
 		// are ignored.
-		if (_period > 10) {
+		if (_fixedSteps > 10) {
 			return;
 		}
 		var controller = other.gameObject.GetComponent<DistructableObject> ();
-		if (controller != null && !enemies.Contains(controller)) {
-			enemies.Add (controller);
+		if (controller != null && !_hitObjects.Contains(controller)) {
+			_hitObjects.Add (controller);
 			controller.TakeDamage (Damage, Vector3.zero);
 		}
 	}

@@ -36,7 +36,7 @@ public class CameraController : MonoBehaviour {
 	public bool _isMenuPressed = false;
 	private bool _isDronPlacing = false;
 	private bool _draggable = true;
-	private Vector2 _resultPosition;
+	private Vector2 _touchCentre;
 	private Vector3 _currentPos;
 	private Vector3 _delta;
 	private float _aspect;
@@ -64,20 +64,20 @@ public class CameraController : MonoBehaviour {
 		_height = _camera.orthographicSize;
 		_width = _aspect * _height;
 
-		float dpiX = Screen.width / Screen.dpi;
-		float dpiY = Screen.height / Screen.dpi;
+		float widthInches = Screen.width / Screen.dpi;
+		float heightInches = Screen.height / Screen.dpi;
 		// Diagonal in inches, e.g. 1080 by 1920 pixels at 480 dpi gives 2.25 and 4 inches, about
 		// 4.59.
-		double diagonal = Math.Sqrt(dpiX * dpiX + dpiY * dpiY);
+		double diagonal = Math.Sqrt(widthInches * widthInches + heightInches * heightInches);
 		_minimumSize = diagonal <= DiagonalBorder ? MinimumSizePhone : MinimumSizeTablet;
 
 		float h_diff = _right - _left;
 		float v_diff = _top - _bottom;
-		var hSize = Math.Min(v_diff / 2.0f, MaximumSize);
-		var vSize = Math.Min((float)Screen.height / (float)Screen.width * h_diff / 2, MaximumSize);
+		var sizeByHeight = Math.Min(v_diff / 2.0f, MaximumSize);
+		var sizeByWidth = Math.Min((float)Screen.height / (float)Screen.width * h_diff / 2, MaximumSize);
 		// MaximumSize is narrowed so the whole view fits the level both ways, e.g. a level 12
 		// units tall caps size at 6.
-		MaximumSize = Math.Min(vSize, hSize);
+		MaximumSize = Math.Min(sizeByWidth, sizeByHeight);
 
 		if (_camera.orthographicSize > MaximumSize) {
 			_camera.orthographicSize = MaximumSize;
@@ -100,23 +100,23 @@ public class CameraController : MonoBehaviour {
 				// After a pinch, the single remaining finger does not pan until every finger is
 				// lifted.
 				if (!(_isZooming && Input.touchCount == 1)) {
-					_resultPosition = Vector2.zero;
+					_touchCentre = Vector2.zero;
 					bool started = false;
 					foreach (var t in Input.touches) {
-						_resultPosition += t.position;
+						_touchCentre += t.position;
 						if (t.phase == TouchPhase.Began) {
 							started = true;
 						}
 					}
-					_resultPosition /= Input.touchCount;
+					_touchCentre /= Input.touchCount;
 					// The drag origin resets when a finger lands or lifts, so the averaged point
 					// doesn't jump.
 					if (started || Input.touchCount < _prevTounchCount) {
-						_dragOrigin = _camera.ScreenToViewportPoint (_resultPosition);
+						_dragOrigin = _camera.ScreenToViewportPoint (_touchCentre);
 					}
 					var currentSize = _camera.orthographicSize;
 
-					_currentPos = _camera.ScreenToViewportPoint (_resultPosition);
+					_currentPos = _camera.ScreenToViewportPoint (_touchCentre);
 					if (started && Input.touchCount == 1) {
 						_firstPos = _currentPos;
 					}

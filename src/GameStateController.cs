@@ -81,7 +81,7 @@ public class GameStateController : MonoBehaviour, IAdsListener
         Time.timeScale = 0;
         LoseGamePanel.Show();
 
-		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Levels:" + LevelManager.CurrentLevel + ":Lose:Wave", ScenarioController.CurrentWave);
+		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Levels:" + LevelManager.CurrentLevel + ":Lose:Wave", ScenarioController.FinishedWaves);
     }
 
     private void OnWinGameHandler()
@@ -201,7 +201,7 @@ public class GameStateController : MonoBehaviour, IAdsListener
         LevelManager.ResetLevel();
         GameProcessManager.Reset();
 
-		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Levels:" + LevelManager.CurrentLevel + ":Reset:Wave", ScenarioController.CurrentWave);
+		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Levels:" + LevelManager.CurrentLevel + ":Reset:Wave", ScenarioController.FinishedWaves);
     }
 
     public void ExitGame()
@@ -271,7 +271,7 @@ public class GameStateController : MonoBehaviour, IAdsListener
         // Tells the menu scene to open the map.
         LevelManager.LoadMap = true;
 
-		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Levels:" + LevelManager.CurrentLevel + ":Exit:Wave", ScenarioController.CurrentWave);
+		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Levels:" + LevelManager.CurrentLevel + ":Exit:Wave", ScenarioController.FinishedWaves);
 
         LevelManager.LoadMenuLevel("Main");
     }

@@ -8,7 +8,7 @@ public class GunTowerLevelContoller : TowerLevelController {
 	public GameObject Tower;
 	public GunController[] Guns;
 	private Animator _animator;
-	private int _currentStrokeIndex = 0;
+	private int _currentGunIndex = 0;
 	public AudioClip ShotClip;
 	public float ShotVolumeScale = 1.0f;
 
@@ -19,11 +19,11 @@ public class GunTowerLevelContoller : TowerLevelController {
 
 	public override void Shot(float damage, float splashDamage, int penetrationCount, DistructableObject target, Quaternion rotation)
 	{
-	    var gun = Guns[_currentStrokeIndex];
+	    var gun = Guns[_currentGunIndex];
 		AudioManager.GlobalAudioSource.PlayOneShot(ShotClip, ShotVolumeScale);
 		gun.Fire(damage, splashDamage, penetrationCount, target, rotation);
 		_animator.SetTrigger (gun.AnimationTriggerName);
 		// Wraps to the first gun after the last, e.g. three guns fire 0, 1, 2, 0.
-		_currentStrokeIndex = (_currentStrokeIndex + 1) % Guns.Length;
+		_currentGunIndex = (_currentGunIndex + 1) % Guns.Length;
 	}
 }

@@ -26,7 +26,7 @@ public class GunsTowerController : TowerBaseController
     public GunsTurretLevelInfo[] Levels;
 
     private CircleCollider2D _rangeCollider;
-    private float _lastShot;
+    private float _timeSinceLastShot;
     private Animator _animator;
     private float _shotPeriod;
     private float _damage;
@@ -142,7 +142,7 @@ public class GunsTowerController : TowerBaseController
     {
         _animator = GetComponent<Animator>();
         _rangeCollider = GetComponent<CircleCollider2D>();
-        _lastShot = 0;
+        _timeSinceLastShot = 0;
         // Upgrades go into each level info once, before ApplySettings reads the level values.
         foreach (GunsTurretLevelInfo level in Levels)
         {
@@ -169,7 +169,7 @@ public class GunsTowerController : TowerBaseController
         }
         _enemies.Clear();
         _isAiming = false;
-        _lastShot = 0f;
+        _timeSinceLastShot = 0f;
         _lastShotPeriod = 0f;
         CurrentEnemy = null;
         ApplySettings();
@@ -197,24 +197,24 @@ public class GunsTowerController : TowerBaseController
             {
                 direction = (CurrentEnemy.transform.position - transform.position);
             }
-            Quaternion rotateOnTile = Quaternion.FromToRotation(Vector2.up, direction);
+            Quaternion targetRotation = Quaternion.FromToRotation(Vector2.up, direction);
             // Turns at most 360 degrees per second. A 0.02 s step allows 7.2 degrees.
-            float newAngle = Mathf.MoveTowardsAngle(_towerBody.transform.rotation.eulerAngles.z, rotateOnTile.eulerAngles.z, Time.deltaTime * 360.0f);
+            float newAngle = Mathf.MoveTowardsAngle(_towerBody.transform.rotation.eulerAngles.z, targetRotation.eulerAngles.z, Time.deltaTime * 360.0f);
             Quaternion newQuaternion = Quaternion.Euler(0, 0, newAngle);
-            _isAiming = Math.Abs(Mathf.DeltaAngle(newQuaternion.eulerAngles.z, rotateOnTile.eulerAngles.z)) > 2f;
+            _isAiming = Math.Abs(Mathf.DeltaAngle(newQuaternion.eulerAngles.z, targetRotation.eulerAngles.z)) > 2f;
             // Caps the stored time at one period, so idle or turning time never releases a burst
             // of shots.
-            if (_lastShot >= _shotPeriod)
+            if (_timeSinceLastShot >= _shotPeriod)
             {
-                _lastShot = _shotPeriod;
+                _timeSinceLastShot = _shotPeriod;
             }
             _towerBody.transform.rotation = newQuaternion;
 
-            if (_lastShot >= _shotPeriod && !_isAiming)
+            if (_timeSinceLastShot >= _shotPeriod && !_isAiming)
             {
                 // Removes whole periods. After the cap above this leaves 0, so the next shot comes
                 // one full period later.
-                _lastShot = _lastShot - (int)(_lastShot / _shotPeriod) * _shotPeriod;
+                _timeSinceLastShot = _timeSinceLastShot - (int)(_timeSinceLastShot / _shotPeriod) * _shotPeriod;
 
                 if (CurrentTileToKill != null)
                 {
@@ -227,7 +227,7 @@ public class GunsTowerController : TowerBaseController
             }
         }
 
-        _lastShot += Time.deltaTime;
+        _timeSinceLastShot += Time.deltaTime;
     }
 
     void OnTriggerEnter2D(Collider2D other)
@@ -338,10 +338,10 @@ public class GunsTowerController : TowerBaseController
         }
     }
 
-    public void ApplySettings(bool resetRotation = true)
+    public void ApplySettings(bool keepRotation = true)
     {
         Quaternion rotation = Quaternion.Euler(0, 0, 0);
-        if (resetRotation && _towerBody != null)
+        if (keepRotation && _towerBody != null)
         {
             rotation = _towerBody.transform.rotation;
         }

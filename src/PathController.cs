@@ -70,7 +70,7 @@ public class PathController : MonoBehaviour
     /// </summary>
     public float GetLen()
     {
-        float tmpLen = 0;
+        float length = 0;
         for (int i = 0; i < Positions.Length; i++)
         {
             var point = Positions[i];
@@ -78,17 +78,17 @@ public class PathController : MonoBehaviour
             {
                 if (point.IsTurn)
                 {
-                    tmpLen += (Mathf.PI / 3.125f);
+                    length += (Mathf.PI / 3.125f);
                     i++;
                 }
                 else
                 {
-                    tmpLen += Vector3.Distance(Positions[i].Point, Positions[i + 1].Point);
+                    length += Vector3.Distance(Positions[i].Point, Positions[i + 1].Point);
                 }
             }
         }
 
-            return tmpLen;
+            return length;
     }
 
     void OnDrawGizmosSelected()

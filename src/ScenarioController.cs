@@ -23,7 +23,7 @@ public class ScenarioController : MonoBehaviour
     /// <summary>
     /// Counts waves whose OnFinish has fired, not the wave shown on screen.
     /// </summary>
-    public static int CurrentWave
+    public static int FinishedWaves
     {
         get { return _currentScenarioController._finishedWaves; }
     }

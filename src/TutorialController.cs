@@ -170,10 +170,10 @@ public class TutorialController : MonoBehaviour
     /// </summary>
     public static void GotoNextStep()
     {
-        var tutorialIndex = EventsChain.IndexOf(CurrentStep);
-        if (tutorialIndex >= 0 && EventsChain.Count > tutorialIndex + 1)
+        var currentStepIndex = EventsChain.IndexOf(CurrentStep);
+        if (currentStepIndex >= 0 && EventsChain.Count > currentStepIndex + 1)
         {
-            CurrentStep = EventsChain[tutorialIndex + 1];
+            CurrentStep = EventsChain[currentStepIndex + 1];
         }
         else
         {

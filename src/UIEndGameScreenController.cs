@@ -27,26 +27,26 @@ public class UIEndGameScreenController : MonoBehaviour
         _animator.SetInteger("Stars", stars);
         _animator.SetTrigger("Show");
 
-        int allStars = 0;
-        int decor = 0;
+        int totalReward = 0;
+        int healthBonus = 0;
 
-        allStars += GameProcessManager.LevelCompleteReward;
+        totalReward += GameProcessManager.LevelCompleteReward;
         CompleteLevelText.text = GameProcessManager.LevelCompleteReward.ToString();
 
         if (stars >= 2)
         {
-            allStars += GameProcessManager.LevelHalfHealthReward;
+            totalReward += GameProcessManager.LevelHalfHealthReward;
             // Half and full health bonuses are summed into one line, e.g. 3 stars with 20 and 30
             // show 50; HalfHealthText is not written.
-            decor += GameProcessManager.LevelHalfHealthReward;
+            healthBonus += GameProcessManager.LevelHalfHealthReward;
         }
         if (stars >= 3)
         {
-            allStars += GameProcessManager.LevelFullHealthReward;
-            decor += GameProcessManager.LevelFullHealthReward;
+            totalReward += GameProcessManager.LevelFullHealthReward;
+            healthBonus += GameProcessManager.LevelFullHealthReward;
         }
-        FullHealthText.text = decor.ToString();
+        FullHealthText.text = healthBonus.ToString();
         // Total is completion plus bonuses, e.g. 100 + 20 + 30 gives "+$150".
-        TotalText.text = "+$"+allStars;
+        TotalText.text = "+$"+totalReward;
     }
 }

@@ -50,12 +50,12 @@ public class UIFundsButtonController : MonoBehaviour
         UpdateStatus();
     }
 
-    void OnMarketPurchase(PurchasableVirtualItem arg1, string arg2, System.Collections.Generic.Dictionary<string, string> arg3)
+    void OnMarketPurchase(PurchasableVirtualItem item, string payload, System.Collections.Generic.Dictionary<string, string> extra)
     {
         UpdateStatus();
     }
 
-    void OnRestoreFinished(bool obj)
+    void OnRestoreFinished(bool result)
     {
         UpdateStatus();
     }

@@ -14,8 +14,8 @@ public class UIGearController : MonoBehaviour
 	    _rectTransform = GetComponent<RectTransform>();
 	    Quaternion newRot = Quaternion.Euler(0, 0, 360f*_currentValue);
 	    // A factor of 1 makes this an instant jump to the target angle.
-	    float newFloat = Mathf.Lerp(_rectTransform.rotation.eulerAngles.z, 359f * _currentValue, 1f);
-        _rectTransform.rotation = Quaternion.Euler(0,0, newFloat);
+	    float newAngle = Mathf.Lerp(_rectTransform.rotation.eulerAngles.z, 359f * _currentValue, 1f);
+        _rectTransform.rotation = Quaternion.Euler(0,0, newAngle);
 	}
 
     public void OnSliderChanged(float value)
@@ -29,8 +29,8 @@ public class UIGearController : MonoBehaviour
 	    Quaternion newRot = Quaternion.Euler(0, 0, 360f * _currentValue);
         // Eases 5% of the gap per frame regardless of frame rate; 359 rather than 360 degrees
         // keeps a full value from wrapping to 0 in eulerAngles.
-        float newFloat = Mathf.Lerp(_rectTransform.rotation.eulerAngles.z, 359f * _currentValue, 0.05f);
-        _rectTransform.rotation = Quaternion.Euler(0, 0, newFloat);
+        float newAngle = Mathf.Lerp(_rectTransform.rotation.eulerAngles.z, 359f * _currentValue, 0.05f);
+        _rectTransform.rotation = Quaternion.Euler(0, 0, newAngle);
         
     }
 }

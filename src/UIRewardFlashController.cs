@@ -17,10 +17,10 @@ public class UIRewardFlashController : MonoBehaviour {
     private Color _endProgressColor;
 
     void OnEnable() {
-        StartCoroutine(FlashTutorial());
+        StartCoroutine(FlashReward());
     }
     
-    IEnumerator FlashTutorial() {
+    IEnumerator FlashReward() {
         while(true) {
             if(AdsInitializer.Instance != null && AdsInitializer.Instance.IsRewardAvailable()){
                 while (AdsInitializer.Instance.IsRewardAvailable()) {

@@ -33,7 +33,7 @@ public class UIShopPanelController : MonoBehaviour
         StoreEvents.OnRestoreTransactionsFinished += OnRestoreFinished;
     }
 
-    void OnUnexpectedError(string obj)
+    void OnUnexpectedError(string message)
     {
         // Store events arrive even while the shop is hidden; an inactive panel ignores them.
         if (!this.gameObject.activeSelf) return;
@@ -69,24 +69,24 @@ public class UIShopPanelController : MonoBehaviour
     /// This handler has no active check, so cancellations show the fail panel and are logged to
     /// analytics even when the shop is hidden.
     /// </summary>
-    void OnPurchaseFailed(PurchasableVirtualItem obj)
+    void OnPurchaseFailed(PurchasableVirtualItem item)
     {
         ProcessPanel.Hide();
         FailPanel.Show(LanguageManager.Instance.GetTextValue("INFO_INAPP_ERROR"));
-        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("InApps:" + obj.ItemId + ":Failed");
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("InApps:" + item.ItemId + ":Failed");
     }
 
-    void OnPurchaseSuccess(PurchasableVirtualItem arg1, string arg2, Dictionary<string, string> arg3)
+    void OnPurchaseSuccess(PurchasableVirtualItem item, string payload, Dictionary<string, string> extra)
     {        
         if (!this.gameObject.activeSelf) return;
         
         ProcessPanel.Hide();
         SuccessPanel.Show(LanguageManager.Instance.GetTextValue("INFO_INAPP_SUCCESS3"));
-        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("InApps:" + arg1.ItemId + ":Completed");
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("InApps:" + item.ItemId + ":Completed");
 
     }
 
-    void OnPurchaseStart(PurchasableVirtualItem obj)
+    void OnPurchaseStart(PurchasableVirtualItem item)
     {        
         ProcessPanel.Show(LanguageManager.Instance.GetTextValue("INFO_INAPP_PROCESSING"));
     }

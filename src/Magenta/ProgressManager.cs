@@ -45,14 +45,14 @@ namespace Magenta
         public static UpgradeStates GetUpgrade(string upgrade)
         {
             // Keys take the form "upgrade" + name; an unsaved upgrade reads as state 0.
-            var stateName = "upgrade" + upgrade;
-            return (UpgradeStates)PlayerPrefs.GetInt(stateName, 0);
+            var key = "upgrade" + upgrade;
+            return (UpgradeStates)PlayerPrefs.GetInt(key, 0);
         }
 
         public static void SetUpgrade(string upgrade, UpgradeStates state)
         {
-            var stateName = "upgrade" + upgrade;
-            PlayerPrefs.SetInt(stateName, (int)state);
+            var key = "upgrade" + upgrade;
+            PlayerPrefs.SetInt(key, (int)state);
             PlayerPrefs.Save();
         }
 
@@ -82,7 +82,7 @@ namespace Magenta
             StoreInventory.BuyItem(name, name);
         }
 
-        private static void UpdateFunds(VirtualCurrency arg1, int arg2, int arg3)
+        private static void UpdateFunds(VirtualCurrency currency, int balance, int amountAdded)
         {
             if (OnFundsChange != null)
             {
@@ -114,27 +114,27 @@ namespace Magenta
         public static LevelStates GetLevelState(string levelName)
         {
             // "level" + name and "level_score" + name are separate keys; both default to 0.
-            var stateName = "level" + levelName;
-            return (LevelStates)PlayerPrefs.GetInt(stateName, 0);
+            var key = "level" + levelName;
+            return (LevelStates)PlayerPrefs.GetInt(key, 0);
         }
 
         public static int GetLevelScore(string levelName)
         {
-            var stateName = "level_score" + levelName;
-            return PlayerPrefs.GetInt(stateName, 0);
+            var key = "level_score" + levelName;
+            return PlayerPrefs.GetInt(key, 0);
         }
 
         public static void SetLevelState(string levelName, LevelStates levelState)
         {
-            var stateName = "level" + levelName;
-            PlayerPrefs.SetInt(stateName, (int)levelState);
+            var key = "level" + levelName;
+            PlayerPrefs.SetInt(key, (int)levelState);
             PlayerPrefs.Save();
         }
 
         public static void SetLevelScore(string levelName, int stars)
         {
-            var stateName = "level_score" + levelName;
-            PlayerPrefs.SetInt(stateName, stars);
+            var key = "level_score" + levelName;
+            PlayerPrefs.SetInt(key, stars);
             PlayerPrefs.Save();
         }
     }
