@@ -63,7 +63,7 @@ public class BulletController : MonoBehaviour {
 		if (Target != null && other.gameObject == Target.gameObject) {
 			Target.TakeDamage (Damage, _direction);
 			if (Splash > 0.01f) {
-				var explosion = (PoolManager.Pools ["Explosions"].Spawn (BulletSplash.transform, transform.position, transform.rotation) as Transform).gameObject;
+				var explosion = PoolManager.Pools ["Explosions"].Spawn (BulletSplash.transform, transform.position, transform.rotation).gameObject;
 				BombExplosionController controller = explosion.GetComponent<BombExplosionController> ();
 				// Splash damage is spread over a fixed radius of 1.5 units.
 				controller.SetSettings (Splash, 1.5f);

@@ -60,7 +60,7 @@ public class CameraController : MonoBehaviour {
 		_camera = GetComponent<Camera>();
 		_newpos = _camera.transform.position;
 
-		_aspect = (float)Screen.width / (float)Screen.height;
+		_aspect = (float)Screen.width / Screen.height;
 		_height = _camera.orthographicSize;
 		_width = _aspect * _height;
 
@@ -74,7 +74,7 @@ public class CameraController : MonoBehaviour {
 		float h_diff = _right - _left;
 		float v_diff = _top - _bottom;
 		var sizeByHeight = Math.Min(v_diff / 2.0f, MaximumSize);
-		var sizeByWidth = Math.Min((float)Screen.height / (float)Screen.width * h_diff / 2, MaximumSize);
+		var sizeByWidth = Math.Min((float)Screen.height / Screen.width * h_diff / 2, MaximumSize);
 		// MaximumSize is narrowed so the whole view fits the level both ways, e.g. a level 12
 		// units tall caps size at 6.
 		MaximumSize = Math.Min(sizeByWidth, sizeByHeight);
@@ -91,7 +91,7 @@ public class CameraController : MonoBehaviour {
 		if (TutorialController.IsActive) {
 			return;
 		}
-		if (_draggable == true && !_isDronPlacing) {
+		if (_draggable && !_isDronPlacing) {
 			if (Input.touchCount == 0) {
 				_isZooming = false;
 				_isDragging = false;

@@ -26,7 +26,7 @@ public class GunController : MonoBehaviour {
 	{
 		_sparklesParticleSystem.Emit(ParticlesCount);
 		// The bullet prefab must carry a BulletController.
-		GameObject bullet = (PoolManager.Pools["Bullets"].Spawn(Bullet.transform, SpawnPosition.position, rotation) as Transform).gameObject;
+		GameObject bullet = PoolManager.Pools["Bullets"].Spawn(Bullet.transform, SpawnPosition.position, rotation).gameObject;
 		BulletController bulletController = bullet.GetComponent<BulletController> ();
 		bulletController.SetTarget(target, damage, splashDamage, penetrationCount);
 	}

@@ -53,14 +53,14 @@ public class TutorialStepController : MonoBehaviour {
         if (Hand == null || HandPosition == null) return;
 
         Vector2 handPos = HandPosition.transform.position;
-        if (HandIsAnchoredToUI == true) {
+        if (HandIsAnchoredToUI) {
             // Places the hand 30 units below its target.
             handPos.y -= 30;
             Hand.transform.position = handPos;
         } else {
             // Converts a world point to screen pixels, then scales it to a 1536-high reference.
             // For example, (512, 384) on a 768-pixel-high screen becomes (1024, 768).
-            handPos = (Vector2)Camera.main.WorldToScreenPoint(handPos) / (float)Screen.height * 1536f;
+            handPos = Camera.main.WorldToScreenPoint(handPos) / Screen.height * 1536f;
             handPos.y -= 30;
             this._handRect.anchoredPosition = handPos;
         }

@@ -150,7 +150,7 @@ public class UISimpleTowerCloudController : MonoBehaviour
             Vector3 position = GroundController.GetCloudPosition(tileController);
             // Screen pixels are scaled into the 1536-high canvas space: y = 540 on a 1080-high
             // screen becomes 768.
-            _rectTransform.anchoredPosition = (Vector2)(Camera.main.WorldToScreenPoint(position) / (float)Screen.height) * 1536f;
+            _rectTransform.anchoredPosition = Camera.main.WorldToScreenPoint(position) / Screen.height * 1536f;
             CellSelector.SetActive(true);
             CellSelector.transform.position = tileController.transform.position;
             // The buttons are refreshed on show because money changes while the cloud is hidden
