@@ -37,10 +37,6 @@ public class GameStateController : MonoBehaviour, IAdsListener
     /// </summary>
     private static GameStateController _currentStateController;
 
-    public GameStateController()
-    {
-    }
-
     public static void Pause()
     {
         if (_currentStateController != null)

@@ -26,7 +26,6 @@ public class GroundController : MonoBehaviour {
     {
         // Integer halving: an odd width is centred one half tile off, e.g. width 5 gives half 2.
         var halfWidth = LevelWidth / 2;
-        var halfHeight = LevelHeight / 2;
         var tileSize = LevelTileSize / 100.0f;
         // Centre of the first column, e.g. width 10 and tile size 128 gives -5 times 1.28 plus
         // 0.64, which is -5.76.
@@ -36,14 +35,12 @@ public class GroundController : MonoBehaviour {
     public static float GetRightBorder()
     {
         var halfWidth = LevelWidth / 2;
-        var halfHeight = LevelHeight / 2;
         var tileSize = LevelTileSize / 100.0f;
         return (LevelWidth - 1 - halfWidth) * tileSize + tileSize / 2.0f;
     }
 
     public static float GetTopBorder()
     {
-        var halfWidth = LevelWidth / 2;
         var halfHeight = LevelHeight / 2;
         var tileSize = LevelTileSize / 100.0f;
         // Row zero is the lowest y, so "top" here returns the smaller y value.
@@ -52,7 +49,6 @@ public class GroundController : MonoBehaviour {
 
     public static float GetBottomBorder()
     {
-        var halfWidth = LevelWidth / 2;
         var halfHeight = LevelHeight / 2;
         var tileSize = LevelTileSize / 100.0f;
         return (LevelHeight - 1 - halfHeight) * tileSize + tileSize / 2.0f;

@@ -289,14 +289,12 @@ public class GunsTowerController : TowerBaseController
                 if (destination == null)
                 {
                     destination = enemy;
-                    continue;
                 }
                 else
                 {
                     if (destination.DistanceToBaseReal > enemy.DistanceToBaseReal)
                     {
                         destination = enemy;
-                        continue;
                     }
                 }
             }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using Magenta;
@@ -72,7 +71,7 @@ public class ScenarioController : MonoBehaviour
                 if (_index < Waves.Count)
                 {
                     WaveTextController.Show(_index + 1);
-                    WavesInfo.text = String.Concat(LanguageManager.Instance.GetTextValue("GAME_WAVES"), " ", _index + 1, "/", Waves.Count); 
+                    WavesInfo.text = LanguageManager.Instance.GetTextValue("GAME_WAVES") + " " + (_index + 1) + "/" + Waves.Count; 
                     _currentWave = Waves[_index];
                     _sinceLastWaveTime = 0;
                 }

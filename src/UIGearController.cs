@@ -12,7 +12,6 @@ public class UIGearController : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 	    _rectTransform = GetComponent<RectTransform>();
-	    Quaternion newRot = Quaternion.Euler(0, 0, 360f*_currentValue);
 	    // A factor of 1 makes this an instant jump to the target angle.
 	    float newAngle = Mathf.Lerp(_rectTransform.rotation.eulerAngles.z, 359f * _currentValue, 1f);
         _rectTransform.rotation = Quaternion.Euler(0,0, newAngle);
@@ -26,7 +25,6 @@ public class UIGearController : MonoBehaviour
     // Update is called once per frame
     void Update ()
 	{
-	    Quaternion newRot = Quaternion.Euler(0, 0, 360f * _currentValue);
         // Eases 5% of the gap per frame regardless of frame rate; 359 rather than 360 degrees
         // keeps a full value from wrapping to 0 in eulerAngles.
         float newAngle = Mathf.Lerp(_rectTransform.rotation.eulerAngles.z, 359f * _currentValue, 0.05f);

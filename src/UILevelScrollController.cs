@@ -25,8 +25,7 @@ public class UILevelScrollController : MonoBehaviour
 	{
         // Each frame moves 7.5% of the way to the target, which eases the scroll without a set end
         // time.
-        var val = Mathf.Lerp(_scroll.horizontalNormalizedPosition, _currentPosition * _delta, 0.075f);
-        _scroll.horizontalNormalizedPosition = val;
+        _scroll.horizontalNormalizedPosition = Mathf.Lerp(_scroll.horizontalNormalizedPosition, _currentPosition * _delta, 0.075f);
 
     }
 

@@ -48,8 +48,7 @@ public class UIShopPanelController : MonoBehaviour
         if (result)
         {
             ProcessPanel.Hide();
-            LanguageManager lm = LanguageManager.Instance;
-            SuccessPanel.Show(lm.GetTextValue("INFO_INAPP_SUCCESS2"));
+            SuccessPanel.Show(LanguageManager.Instance.GetTextValue("INFO_INAPP_SUCCESS2"));
         }
         else
         {
